@@ -1,0 +1,102 @@
+<%@ Page Title="" Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true"
+    CodeFile="EmployeePayslip.aspx.cs" Inherits="Employee_EmployeePayslip" %>
+
+<asp:Content ID="Content1" ContentPlaceHolderID="CapPlaceHolder" runat="Server">
+    <center>
+        <table cellpadding="2" cellspacing="2" border="0" width="100%">
+            <tr align="center">
+                <td style="width: 15%">Department</td>
+                <td style="width: 20%">
+                    <asp:DropDownList ID="ddlDepartment" runat="server" Width="91%">
+                    </asp:DropDownList></td>
+            <td style="width: 10%">
+                Employee</td>
+            <td>
+                <asp:DropDownList ID="ddlEmployees" runat="server" Width="94%">
+                    </asp:DropDownList></td>
+        </tr>
+        <tr>
+            <td style="width: 15%">
+                Month & Year</td>
+            <td style="width: 35%">
+                <asp:DropDownList ID="ddlYear" runat="server" Width="45%">
+                    </asp:DropDownList>&nbsp;<asp:DropDownList ID="ddlMonth" runat="server" Width="45%">
+                    </asp:DropDownList>
+                </td>
+                <td align="left">
+                    <div style="float: left" align="left">
+                        <div style="width: 40px; height: 60px; background-color: #FEE4C8;" class="thumbnailHotSpot"
+                            onclick="window.open('../../PaySlipLabel/emp_payslip.aspx');">
+                            <div style="float: left; background-image: url(../images/printer_small.png); background-repeat: no-repeat;
+                                background-position: center center; width: 42px; height: 30px;">
+                            </div>
+                            <div style="float: left; width: 40px; text-align: center; font-family: Arial,Helvetica,sans-serif;
+                                font-size: 10px;">
+                                Print</div>
+                        </div>
+                    </div>
+                    <div style="float: left; min-height: 60px; padding-left: 10px;">
+                        <div id="Div1" style="min-width: 200px; height: 30px; min-height: 30px; padding-top: 4px;"
+                            class="actionButton" onclick="return _btnPrintOnClick();">
+                            <span style="float: left; background-image: url(../images/print.png); background-repeat: no-repeat;
+                                background-position: 2px; min-width: 25px; height: 25px; min-height: 25px;"></span>
+                            <div style="float: left; min-height: 25px; line-height: 25px; padding-left: 4px;">
+                                Print Payslips</div>
+                        </div>
+                        <div id="Div2" style="width: 200px; margin-top: 5px; height: 30px; min-height: 30px;
+                            padding-top: 4px;" class="actionButton" onclick="return excelExport('std_muster');">
+                            <span style="float: left; background-image: url(../images/excel_small.png); background-repeat: no-repeat;
+                                background-position: 2px; min-width: 25px; height: 25px; min-height: 25px;"></span>
+                            <div style="float: left; min-height: 25px; line-height: 25px; padding-left: 4px;">
+                                Export to Excel</div>
+                        </div>
+                        <div id="Div5" style="width: 200px; margin-top: 5px; height: 30px; min-height: 30px;
+                            padding-top: 4px;" class="actionButton" onclick="return excelExport('empmuster');">
+                            <span style="float: left; background-image: url(../images/excel_small.png); background-repeat: no-repeat;
+                                background-position: 2px; min-width: 25px; height: 25px; min-height: 25px;"></span>
+                            <div style="float: left; min-height: 25px; line-height: 25px; padding-left: 4px;">
+                                Export to Excel
+                            </div>
+                        </div>
+                        <div id="Div3" style="width: 200px; margin-top: 5px; height: 30px; min-height: 30px;
+                            padding-top: 4px;" class="actionButton" onclick="return _btnSaveOnClick();">
+                            <span style="float: left; background-image: url(../images/print.png); background-repeat: no-repeat;
+                                background-position: 2px; min-width: 25px; height: 25px; min-height: 25px;"></span>
+                            <div style="float: left; min-height: 25px; line-height: 25px; padding-left: 4px;">
+                                Generate Payslips
+                            </div>
+                        </div>
+                        <div id="Div4" style="width: 200px; margin-top: 5px; height: 30px; min-height: 30px;
+                            padding-top: 4px;" class="actionButton" onclick="return excelExport('emuster');">
+                            <span style="float: left; background-image: url(../images/excel_small.png); background-repeat: no-repeat;
+                                background-position: 2px; min-width: 25px; height: 25px; min-height: 25px;"></span>
+                            <div style="float: left; min-height: 25px; line-height: 25px; padding-left: 4px;">
+                                Export Attendance Muster
+                            </div>
+                        </div>
+                        <div style="clear: both">
+                        </div>
+                    </div>
+                </td>
+            </tr>
+        </table>
+    </center>
+    <table align="center">
+        <tr>
+            <td>
+                <div id="main">
+                    <div id="leftCol">
+                        <div id="divAjaxPaySlip" style="position: relative; float: left; font-family: Calibri;
+                            width: 100%;">
+                        </div>
+                    </div>
+                    <div id="rightCol">
+                        <div id="divMuster" style="position: relative; float: left; font-family: Calibri;
+                            width: 100%;">
+                        </div>
+                    </div>
+                </div>
+            </td>
+        </tr>
+    </table>
+</asp:Content>

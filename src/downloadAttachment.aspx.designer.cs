@@ -1,0 +1,4 @@
+public partial class Employee_downloadAttachment
+{
+    protected global::System.Web.UI.WebControls.GridView GridView1;
+}
