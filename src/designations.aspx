@@ -1,5 +1,5 @@
 <%@ Page Title="Designations" Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true"
-    CodeFile="designations.aspx.cs" Inherits="designations" %>
+    CodeBehind="designations.aspx.cs" Inherits="designations" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="CapPlaceHolder" runat="Server">
     <table width='60%' cellpadding='2' cellspacing='0' align='center' border='0'>
         <tr>
@@ -38,7 +38,7 @@
             txb.value = txb.value.replace(/[^\0-9]/ig, "");
         }
         function OnDesignationsLoad() {
-            CAP.CommonWEB.FillDesignations(OnDesignationsSuccess, OnFailure,true,true,true);
+            Ajax.designations.FillDesignations(true, true, true, OnDesignationsSuccess, OnFailure);
         }
         function OnNewClick() {
             var strResult = "<table width='100%' cellspacing='0' cellpadding='2' >";
@@ -59,6 +59,7 @@
             strResult += "<label><input type='radio' name='rbdesigType' value='E' onclick='HierarcySequenceShow()'/>Head Of Department</label>";
             strResult += "<label><input type='radio' name='rbdesigType' value='P' onclick='HierarcySequenceShow()'/>Heads of professional development</label>";
             strResult += "</td></tr>";
+            strResult += "<tr><td class='txtBoldStyle'>Span control</td><td><label><input type='radio' name='rbSpan' id='rdSpanY'/>Yes</label><label><input type='radio' name='rbSpan' id='rdSpanN' checked='checked'/>No</label><input type='hidden' id='hfHSequenceFlag' value='0'/></td></tr>";
             strResult += "<tr><td valign='top' class='txtBoldStyle'>";            
             strResult += "<input type='submit' class='savebuttonstyle' value='Save' onclick='OnDesignationSave()'/><input class='cancelbuttonstyle' type='button' value='Cancel' onclick='OnCancel()'/>";            
             strResult += "</td><td class='errorStyle'></td></tr></table>";
@@ -94,7 +95,7 @@
             if (document.getElementById("rdSpanY").checked == true)
                 spancontrol = "Y";
 
-            CAP.CommonWEB.SaveDesignation(0, document.getElementById("txtDesignation").value, GetDesignationType(),
+            Ajax.designations.SaveDesignation(0, document.getElementById("txtDesignation").value, GetDesignationType(),
         document.getElementById("ddlHSequence").value, spancontrol, OnDesignationSaveSuccess, OnFailure);
         }
         function OnDesignationSaveSuccess(response) {
@@ -133,6 +134,7 @@
             strResult += "<tr><td class='txtBoldStyle'>Designation</td><td><input type='text' maxlength='45' class='txtBoxStyle' ID='txtDesignation' /><div class='tdHeight'/></td></tr>";
             strResult += "<tr><td class='txtBoldStyle'>Type</td><td >";
             strResult += GetDesignationTypeRadios(desigType);
+            strResult += "<tr><td class='txtBoldStyle'>Span control</td><td><label><input type='radio' name='rbSpan' id='rdSpanY' " + checkedY + "/>Yes</label><label><input type='radio' name='rbSpan' id='rdSpanN' " + checkedN + "/>No</label><input type='hidden' id='hfHSequenceFlag' value='0'/></td></tr>";
             strResult += "<tr><td valign='top' class='txtBoldStyle'>";
             strResult += "<input type='submit' class='savebuttonstyle' value='Save' onclick='OnDesignationSave1(" + desigId + ")' />";
             strResult += "<input class='cancelbuttonstyle' type='button' value='Cancel' onclick='OnCancel()'/>";
@@ -170,7 +172,7 @@
             if (document.getElementById("rdSpanY").checked == true)
                 spancontrol = "Y";
 
-            CAP.CommonWEB.SaveDesignation(desigId, document.getElementById("txtDesignation").value, GetDesignationType(),
+            Ajax.designations.SaveDesignation(desigId, document.getElementById("txtDesignation").value, GetDesignationType(),
         document.getElementById("ddlHSequence").value, spancontrol, OnDesignationSave1Success, OnFailure);
         }
         function OnDesignationSave1Success(response) {
@@ -186,7 +188,7 @@
                 $("#divContent td.errorStyle").html(Response);
         }
         function OnDesignationDeleteClick(desigId) {
-            CAP.CommonWEB.DeleteDesignation(desigId, OnDesignationDeleteSuccess, OnFailure);
+            Ajax.designations.DeleteDesignation(desigId, OnDesignationDeleteSuccess, OnFailure);
         }
         function OnDesignationDeleteSuccess(response) {
             if (response.value != null) {
@@ -202,6 +204,29 @@
                 }
             }
             OnErrorResume();
+        }
+        function OnDesignationsSuccess(response) {
+            var open = $("#divAlertPopup").detach();
+            $("#divdesignations").html(response.value).prepend(open);
+        }
+        function GetDesignationType() {
+            return $("#divContent input[name='rbdesigType']:checked").val();
+        }
+        function GetDesignationTypeRadios(type) {
+            var types = [["A", "Administrative "], ["T", "Teaching "], ["H", "Add/Span to staffs list"], ["E", "Head Of Department"], ["P", "Heads of professional development"]];
+            var html = "";
+            for (var i = 0; i < types.length; i++)
+                html += "<label><input type='radio' name='rbdesigType' value='" + types[i][0] + "'" + (types[i][0] == type ? " checked='checked'" : "") +
+                    " onclick='" + (types[i][0] == "H" ? "HierarcySequenceHide()" : "HierarcySequenceShow()") + "'/>" + types[i][1] + "</label>";
+            return html + "</td></tr>";
+        }
+        function HierarcySequenceShow() {
+            $("#divContent #ddlHSequence").closest("tr").show();
+            $("#hfHSequenceFlag").val("0");
+        }
+        function HierarcySequenceHide() {
+            $("#divContent #ddlHSequence").val("0").closest("tr").hide();
+            $("#hfHSequenceFlag").val("1");
         }
         function OnCancel() {
             CloseAlertPopup();

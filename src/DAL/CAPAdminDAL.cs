@@ -1,0 +1,64 @@
+using System;
+using System.Data;
+
+namespace NsCAPDAL
+{
+    /// <summary>Master data: departments, designations, leave types.</summary>
+    public class CAPAdminDAL
+    {
+        /// <summary>DepartmentId, DepartmentName; 0 = all.</summary>
+        public DataTable GetDepartments(int deptId)
+        {
+            return CAPDb.Table("SELECT DepartmentId, DepartmentName FROM Departments WHERE @p0 = 0 OR DepartmentId = @p0 ORDER BY DepartmentName", deptId);
+        }
+
+        /// <summary>0 = all designations.</summary>
+        public DataTable GetDesignations(int desigId)
+        {
+            return CAPDb.Table("SELECT DesignationId, Designation, DesignationType, Hierarchy, spancontrol FROM Designations WHERE @p0 = 0 OR DesignationId = @p0 ORDER BY Hierarchy, Designation", desigId);
+        }
+
+        /// <summary>flag 'I' inserts, 'U' updates designation id.</summary>
+        public string InsertUpdateDesignation(char flag, int desigId, string designation, char desigType, int hierarchy, char spancontrol)
+        {
+            return CAPDb.Change(con =>
+            {
+                if (flag == 'I')
+                    CAPDb.Exec(con, "INSERT INTO Designations (Designation, DesignationType, Hierarchy, spancontrol) VALUES (@p0, @p1, @p2, @p3)",
+                        designation, desigType.ToString(), hierarchy, spancontrol.ToString());
+                else
+                    CAPDb.Exec(con, "UPDATE Designations SET Designation = @p0, DesignationType = @p1, Hierarchy = @p2, spancontrol = @p3 WHERE DesignationId = @p4",
+                        designation, desigType.ToString(), hierarchy, spancontrol.ToString(), desigId);
+            });
+        }
+
+        public string DeleteDesignation(int desigId)
+        {
+            return CAPDb.Change(con => CAPDb.Exec(con, "DELETE FROM Designations WHERE DesignationId = @p0", desigId));
+        }
+
+        /// <summary>0 = all leave types.</summary>
+        public DataTable GetLeaveTypes(int leaveId)
+        {
+            return CAPDb.Table("SELECT LId, LName, LSName, LType, IncludePH, HODLimit, CheckEligibility, UploadDocs FROM LeaveTypes WHERE @p0 = 0 OR LId = @p0 ORDER BY LId", leaveId);
+        }
+
+        /// <summary>mode 'I' inserts, 'U' updates leave type LId.</summary>
+        public string InsertUpdateLeaveType(char mode, int LId, string name, string shortName, int hodLimit, char LType, char includePH, char checkEligibility, char uploadDocs)
+        {
+            return CAPDb.Change(con =>
+            {
+                object[] values = { name, shortName, hodLimit, LType.ToString(), includePH.ToString(), checkEligibility.ToString(), uploadDocs.ToString(), LId };
+                if (mode == 'I')
+                    CAPDb.Exec(con, "INSERT INTO LeaveTypes (LName, LSName, HODLimit, LType, IncludePH, CheckEligibility, UploadDocs) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6)", values);
+                else
+                    CAPDb.Exec(con, "UPDATE LeaveTypes SET LName = @p0, LSName = @p1, HODLimit = @p2, LType = @p3, IncludePH = @p4, CheckEligibility = @p5, UploadDocs = @p6 WHERE LId = @p7", values);
+            });
+        }
+
+        public string DeleteLeaveType(int LId)
+        {
+            return CAPDb.Change(con => CAPDb.Exec(con, "DELETE FROM LeaveTypes WHERE LId = @p0", LId));
+        }
+    }
+}

@@ -1,0 +1,47 @@
+// Helpers that several pages of the Employee module call.
+var _allowEdit = false, _allowDelete = false, _allowNew = false, _allowPrint = false;
+
+// The first commit holds no permission data: every signed-in user may edit, delete, add and print.
+function GetPermissions() {
+    _allowEdit = _allowDelete = _allowNew = _allowPrint = true;
+}
+
+// A staff user (level other than 1) works in their own department only: the list is disabled.
+function setDepartmentDropDownStatus(list, value) {
+    var l = typeof list == "string" ? $("#" + list) : $(list);
+    if (value) l.val(value);
+    if (_levelId != 1) l.prop("disabled", true);
+}
+
+// Fills the select with the years of list and selects the year selected there.
+function setYearDropDownStatus(list, select) {
+    $(select).html($(list).html()).val($(list).val());
+}
+
+// A popup's HTML: its body is #divContent.
+function AlertPopup(html, title, width, height) {
+    return "<div id='divAlertPopup' class='alertPopup' style='width:" + width + ";min-height:" + height + "'>" +
+        "<div class='alertPopupHead'><span>" + title + "</span><span class='alertPopupClose' onclick='CloseAlertPopup()'>X</span></div>" +
+        "<div id='divContent'>" + html + "</div></div>";
+}
+
+function CloseAlertPopup() {
+    $("#divAlertPopup").remove();
+    $(".popupTable").show();
+}
+
+function OnErrorResume() {
+    $("img[id^='imgWait']").hide();
+}
+
+var popup = {
+    Alert: function (text, title, width, height) {
+        CloseAlertPopup();
+        $("form").first().append(AlertPopup(text, title, width + "px", height + "px"));
+    }
+};
+
+function OnFailure(res) {
+    OnErrorResume();
+    popup.Alert(res && res.error ? res.error.Message : "The request failed", "Error", 300, 50);
+}

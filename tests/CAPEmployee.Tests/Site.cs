@@ -1,0 +1,85 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Text;
+using System.Text.Json;
+using System.Threading;
+using Xunit;
+
+/// <summary>Starts the site with the README's start command, on its own port and database file.</summary>
+public sealed class SiteFixture : IDisposable
+{
+    readonly Process process;
+    readonly string dbPath = Path.Combine(Path.GetTempPath(), "cap-test-" + Guid.NewGuid().ToString("N") + ".db");
+    public string BaseUrl { get; }
+    public static string Root => Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../.."));
+
+    public SiteFixture()
+    {
+        TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+        l.Start();
+        int port = ((IPEndPoint)l.LocalEndpoint).Port;
+        l.Stop();
+        BaseUrl = "http://127.0.0.1:" + port + "/";
+        ProcessStartInfo psi = new ProcessStartInfo("bash", Path.Combine(Root, "start.sh")) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+        psi.Environment["PORT"] = port.ToString();
+        psi.Environment["CAP_DB"] = dbPath;
+        process = Process.Start(psi);
+        process.OutputDataReceived += (s, e) => { };
+        process.ErrorDataReceived += (s, e) => { };
+        process.BeginOutputReadLine();
+        process.BeginErrorReadLine();
+        using HttpClient c = new HttpClient();
+        for (int i = 0; i < 240; i++)
+        {
+            try { if (c.GetAsync(BaseUrl + "Login.aspx").Result.StatusCode == HttpStatusCode.OK) return; }
+            catch (AggregateException) { }
+            Thread.Sleep(500);
+        }
+        throw new InvalidOperationException("the site did not start");
+    }
+
+    public void Dispose()
+    {
+        process.Kill(true);
+        process.WaitForExit();
+        File.Delete(dbPath);
+    }
+}
+
+[CollectionDefinition("site")]
+public class SiteCollection : ICollectionFixture<SiteFixture> { }
+
+/// <summary>One signed-in browser: pages and their Ajax calls.</summary>
+public sealed class Browser
+{
+    readonly HttpClient http;
+    readonly string baseUrl;
+
+    public Browser(SiteFixture site, string code = "E001")
+    {
+        baseUrl = site.BaseUrl;
+        http = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = true }) { BaseAddress = new Uri(baseUrl) };
+        if (code != null)
+            Assert.DoesNotContain("Unknown employee code", Get("Login.aspx?code=" + code));
+    }
+
+    public string Get(string path) => Response(path).Content.ReadAsStringAsync().Result;
+
+    public HttpResponseMessage Response(string path) => http.GetAsync(path).Result;
+
+    /// <summary>A page method through the Ajax handler, as the page's proxy calls it: its value, after no error.</summary>
+    public JsonElement Call(string type, string method, params object[] args)
+    {
+        HttpResponseMessage r = http.PostAsync("ajax.axd?type=" + type + "&method=" + method,
+            new StringContent(JsonSerializer.Serialize(args), Encoding.UTF8, "application/json")).Result;
+        using JsonDocument doc = JsonDocument.Parse(r.Content.ReadAsStringAsync().Result);
+        Assert.Equal(JsonValueKind.Null, doc.RootElement.GetProperty("error").ValueKind);
+        return doc.RootElement.GetProperty("value").Clone();
+    }
+
+    public string CallText(string type, string method, params object[] args) => Call(type, method, args).GetString();
+}
