@@ -163,7 +163,7 @@ public class StaffLeaves : System.Web.UI.Page
             {
                 if (totalLeaves == 0)
                 {
-                    message = "<a href='LeaveRules.aspx'>Click here</a> to set Leave Rules";
+                    message = "<a href='LeaveRulesNew.aspx'>Click here</a> to set Leave Rules";
                 }
                 else if ((LeaveId != 1000 && AvailableLeaves <= 0) || (LeaveId == 1000 && totalLeaves <= 0))
                 {

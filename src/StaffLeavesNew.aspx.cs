@@ -87,7 +87,7 @@ public class Employee_StaffLeavesNew : System.Web.UI.Page
             string message = "";
             if (totalLeaves == 0)
             {
-                message = "<a href='LeaveRulesnew.aspx'>Click here</a> to set Leave Rules";
+                message = "<a href='LeaveRulesNew.aspx'>Click here</a> to set Leave Rules";
             }
             else if (totalLeaves == usedLeaves)
             {

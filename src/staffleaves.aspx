@@ -1,4 +1,4 @@
-<%@ Page Title="Staff Leaves" Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" CodeFile="staffleaves.aspx.cs" Inherits="StaffLeaves" %>
+<%@ Page Title="Staff Leaves" Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" CodeBehind="StaffLeaves.aspx.cs" Inherits="StaffLeaves" %>
 
 <asp:Content ID="Content1" ContentPlaceHolderID="CapPlaceHolder" Runat="Server">
 <script language="javascript" type="text/javascript">
@@ -86,4 +86,85 @@
                                               </div>
                                                 
                                    </div></div></div>
+    <table style="clear:both" cellpadding="2" cellspacing="0">
+        <tr><td>Leave Type</td><td><div id="divLeaveTypes"></div></td></tr>
+        <tr><td>Designation Type</td><td><select id="ddlDesigType" onchange="FillDesignations()"><option value="0">-All-</option>
+            <option value="A">Administrative</option><option value="T">Teaching</option><option value="H">Add/Span to staffs list</option>
+            <option value="E">Head Of Department</option><option value="P">Heads of professional development</option></select></td></tr>
+        <tr><td>Designation</td><td><div id="divDesignations"></div></td></tr>
+        <tr><td>Employee</td><td><div id="divEmployees"></div></td></tr>
+        <tr><td>From</td><td><input type="text" id="txtFromDate" class="datePicker" /> To <input type="text" id="txtToDate" class="datePicker" />
+            Half Day <select id="ddlHalfDay"><option value="">-None-</option><option value="F">First day</option><option value="L">Last day</option></select>
+            <input type="hidden" id="hfSlno" value="0" />
+            <input type="button" value="Apply" class="buttonStyle" onclick="OnApplyLeaveClick()" />
+            <input type="button" value="New" class="buttonStyle" onclick="OnNewLeaveClick()" />
+            <span id="spnLeaveError" class="errorStyle"></span></td></tr>
+    </table>
+    <div id="divLeaves"></div>
+<script type="text/javascript">
+    $(function () { $(".datePicker").datepicker(); });
+    $(document).on("click", ".litabs", function () {
+        var panel = $(this).text().indexOf("Filter") == 0 ? "#leftMenuBrowseTab" : "#leftMenuLeaveTypeTab";
+        $(".buttonpannel").not(panel).hide();
+        $(panel).toggle();
+    });
+    function FillLeaveTypes() {
+        Ajax.StaffLeaves.LoadLeaveTypes(function (res) { $("#divLeaveTypes").html(res.value); GetStaffLeaves(); }, OnFailure);
+    }
+    function FillDesignations() {
+        Ajax.StaffLeaves.LoadDesignations($("#ddlDesigType").val(), function (res) { $("#divDesignations").html(res.value); FillEmployees(); }, OnFailure);
+    }
+    function FillEmployees() {
+        Ajax.StaffLeaves.LoadEmployees($("#ddlDesignations").val() || 0, $("#<%= ddlDept.ClientID %>").val(), function (res) {
+            $("#divEmployees").html(res.value);
+            GetStaffLeaves();
+        }, OnFailure);
+    }
+    function OnEmployeeClick() {
+        OnNewLeaveClick();
+        GetStaffLeaves();
+    }
+    function GetStaffLeaves() {
+        var leaveId = $("#ddlLeaveType").val(), empId = $("#ddlEmployees").val();
+        if (!leaveId || !empId)
+            return $("#divLeaves").html("");
+        Ajax.StaffLeaves.GetExistingLeaves(leaveId, empId, $("#ddlYear").val(), _allowEdit, _allowDelete, function (res) { $("#divLeaves").html(res.value); }, OnFailure);
+    }
+    function OnNewLeaveClick() {
+        $("#hfSlno").val("0");
+        $("#txtFromDate, #txtToDate, #ddlHalfDay").val("");
+        $("#spnLeaveError").html("");
+    }
+    function OnEditEmpLeave(el) {
+        var cells = $(el).closest("tr").children("td");
+        $("#hfSlno").val(cells.eq(0).text());
+        $("#txtFromDate").val(cells.eq(1).text());
+        $("#txtToDate").val(cells.eq(2).text());
+        $("#ddlHalfDay").val(cells.eq(4).text());
+    }
+    function OnApplyLeaveClick() {
+        if (!$("#ddlEmployees").val())
+            return $("#spnLeaveError").html("Select an employee");
+        if ($("#txtFromDate").val() == "" || $("#txtToDate").val() == "")
+            return $("#spnLeaveError").html("Enter the from and to dates");
+        Ajax.StaffLeaves.InsUpdtEmpLeave($("#hfSlno").val(), $("#ddlEmployees").val(), $("#ddlLeaveType").val(), $("#txtFromDate").val(), $("#txtToDate").val(),
+            $("#ddlHalfDay").val(), function (res) {
+                if (res.value == "") {
+                    OnNewLeaveClick();
+                    GetStaffLeaves();
+                }
+                else
+                    $("#spnLeaveError").html(res.value);
+            }, OnFailure);
+    }
+    function _onDeleteClick(slno) {
+        if (confirm("Delete this leave?"))
+            Ajax.StaffLeaves.DeleteStaffLeave(slno, $("#ddlEmployees").val(), $("#ddlLeaveType").val(), function (res) {
+                if (res.value == "")
+                    GetStaffLeaves();
+                else
+                    $("#spnLeaveError").html(res.value);
+            }, OnFailure);
+    }
+</script>
 </asp:Content>

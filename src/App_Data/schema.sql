@@ -52,3 +52,37 @@ INSERT INTO Employees (EmployeeId, EmployeeCode, EmployeeName, DepartmentId, Des
 
 INSERT INTO LeaveTypes (LId, LName, LSName, LType, IncludePH, HODLimit, CheckEligibility, UploadDocs) VALUES
     (1000, 'Compensation Leave', 'CPL', 'P', 'N', 0, 'N', 'N');
+
+CREATE TABLE Holidays (
+    HolidayId INTEGER PRIMARY KEY,
+    HolidayName TEXT NOT NULL,
+    HolidayDate TEXT NOT NULL,              -- yyyy-MM-dd, first day
+    ToDate TEXT NOT NULL                    -- yyyy-MM-dd, last day
+);
+
+INSERT INTO Holidays (HolidayName, HolidayDate, ToDate) VALUES
+    ('Republic Day', '2026-01-26', '2026-01-26'), ('Independence Day', '2026-08-15', '2026-08-15'),
+    ('Gandhi Jayanti', '2026-10-02', '2026-10-02'), ('Christmas', '2026-12-25', '2026-12-25'),
+    ('Republic Day', '2027-01-26', '2027-01-26'), ('Independence Day', '2027-08-15', '2027-08-15'),
+    ('Gandhi Jayanti', '2027-10-02', '2027-10-02'), ('Christmas', '2027-12-25', '2027-12-25');
+
+CREATE TABLE StaffLeaves (
+    Slno INTEGER PRIMARY KEY AUTOINCREMENT,
+    EmployeeId INTEGER NOT NULL REFERENCES Employees(EmployeeId),
+    LeaveId INTEGER REFERENCES LeaveTypes(LId), -- empty for a leave applied on StaffLeavesNew
+    FromDate TEXT NOT NULL,                 -- yyyy-MM-dd
+    ToDate TEXT NOT NULL,
+    NoOfDays REAL NOT NULL,
+    HalfDayOn TEXT NOT NULL DEFAULT '',     -- '', F first day, L last day
+    Status TEXT NOT NULL DEFAULT 'A',
+    ApprovedBy TEXT,
+    Remarks TEXT,
+    Document TEXT
+);
+
+CREATE TABLE CompensationLeaves (
+    EmployeeId INTEGER NOT NULL REFERENCES Employees(EmployeeId),
+    WorkedDate TEXT NOT NULL,               -- yyyy-MM-dd: a day worked that earns a day of leave type 1000
+    UsedBy INTEGER REFERENCES StaffLeaves(Slno) ON DELETE SET NULL,
+    PRIMARY KEY (EmployeeId, WorkedDate)
+);

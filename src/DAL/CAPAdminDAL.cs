@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Web.UI.WebControls;
 
 namespace NsCAPDAL
 {
@@ -10,6 +11,21 @@ namespace NsCAPDAL
         public DataTable GetDepartments(int deptId)
         {
             return CAPDb.Table("SELECT DepartmentId, DepartmentName FROM Departments WHERE @p0 = 0 OR DepartmentId = @p0 ORDER BY DepartmentName", deptId);
+        }
+
+        /// <summary>Fills the list with the departments after a first "select" item.</summary>
+        public void FillDepartments(DropDownList list)
+        {
+            list.Items.Clear();
+            list.Items.Add(new ListItem("-Select-", ""));
+            foreach (DataRow dr in GetDepartments(0).Rows)
+                list.Items.Add(new ListItem(dr["DepartmentName"].ToString(), dr["DepartmentId"].ToString()));
+        }
+
+        /// <summary>The designations of a type (A, T, H, E, P); '0' = all.</summary>
+        public DataTable GetDesignations(char desigType)
+        {
+            return CAPDb.Table("SELECT DesignationId, Designation, DesignationType, Hierarchy, spancontrol FROM Designations WHERE @p0 = '0' OR DesignationType = @p0 ORDER BY Hierarchy, Designation", desigType.ToString());
         }
 
         /// <summary>0 = all designations.</summary>

@@ -126,12 +126,40 @@ namespace NsCAPDAL
                 }
                 return "";
             }
+            catch (Refusal ex)
+            {
+                return ex.Message;
+            }
             catch (SqliteException ex)
             {
                 if (ex.Message.Contains("UNIQUE")) return "2627";
                 if (ex.Message.Contains("FOREIGN KEY")) return "547";
                 return ex.Message;
             }
+        }
+
+        /// <summary>A change that the rules refuse, with the reason the page shows.</summary>
+        internal class Refusal : Exception
+        {
+            internal Refusal(string reason) : base(reason) { }
+        }
+
+        internal static object Scalar(SqliteConnection con, string sql, params object[] args)
+        {
+            using (SqliteCommand cmd = Command(con, sql, args))
+                return cmd.ExecuteScalar();
+        }
+
+        /// <summary>"dd-MMM-yyyy" (as General.DateConversion gives) → the date.</summary>
+        internal static DateTime ParseDate(string date)
+        {
+            return DateTime.ParseExact(date.Trim(), "dd-MMM-yyyy", System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>Stored dates are text "yyyy-MM-dd".</summary>
+        internal static string Iso(DateTime date)
+        {
+            return date.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
         }
 
         internal static int Exec(SqliteConnection con, string sql, params object[] args)

@@ -45,3 +45,10 @@ function OnFailure(res) {
     OnErrorResume();
     popup.Alert(res && res.error ? res.error.Message : "The request failed", "Error", 300, 50);
 }
+
+// Dates are entered as dd/MM/yyyy.
+$.datepicker.setDefaults({ dateFormat: "dd/mm/yy" });
+
+function SelectAll(id) {
+    document.getElementById(id).select();
+}
