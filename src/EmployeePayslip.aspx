@@ -1,5 +1,5 @@
 <%@ Page Title="" Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true"
-    CodeFile="EmployeePayslip.aspx.cs" Inherits="Employee_EmployeePayslip" %>
+    CodeBehind="EmployeePayslip.aspx.cs" Inherits="Employee_EmployeePayslip" %>
 
 <asp:Content ID="Content1" ContentPlaceHolderID="CapPlaceHolder" runat="Server">
     <center>
@@ -99,4 +99,59 @@
             </td>
         </tr>
     </table>
+    <script type="text/javascript">
+        var ddlYear = "#<%= ddlYear.ClientID %>", ddlMonth = "#<%= ddlMonth.ClientID %>", ddlDepartment = "#<%= ddlDepartment.ClientID %>", ddlEmployees = "#<%= ddlEmployees.ClientID %>";
+        function PayslipOnLoad() {
+            GetPermissions();
+            _fillEmployees();
+        }
+        function _fillMonths(list) {
+            _clearPayslip();
+            $(ddlMonth).html("<option value='-1'>Month</option>");
+            if ($(list).val() != "-1")
+                Ajax.Employee_EmployeePayslip.FillMonthsByYear($(list).val(), function (res) {
+                    $.each(res.value, function (i, name) { $(ddlMonth).append($("<option/>").val(i + 1).text(name)); });
+                }, OnFailure);
+        }
+        function _fillEmployees() {
+            _clearPayslip();
+            Ajax.Employee_EmployeePayslip.FillEmployees("A", $(ddlDepartment).val(), function (res) {
+                $(ddlEmployees).html("<option value='-1'>-All-</option>");
+                $.each(res.value.Tables[0].Rows, function (i, row) {
+                    $(ddlEmployees).append($("<option/>").val(row.EmployeeId).text(row.EmployeeName + " (" + row.EmployeeCode + ")"));
+                });
+            }, OnFailure);
+        }
+        function _clearPayslip() {
+            $("#divAjaxPaySlip, #divMuster").html("");
+        }
+        function _monthChosen() {
+            if ($(ddlYear).val() == "-1" || $(ddlMonth).val() == "-1") {
+                popup.Alert("Select the year and month", "Information", 250, 50);
+                return false;
+            }
+            return true;
+        }
+        function _btnSaveOnClick() {
+            if (_monthChosen()) {
+                $("#divAjaxPaySlip").html("Generating payslips...");
+                Ajax.Employee_EmployeePayslip.GeneratePaySlip($(ddlYear).val(), $(ddlMonth).val(), $(ddlDepartment).val(), $(ddlDepartment + " option:selected").text(),
+                    $(ddlEmployees).val(), _allowPrint, "A", function (res) { $("#divAjaxPaySlip").html(res.value); }, OnFailure);
+            }
+            return false;
+        }
+        function _btnPrintOnClick() {
+            if ($("#tblReport").length == 0)
+                popup.Alert("Generate the payslips first", "Information", 250, 50);
+            else
+                PrintReport();
+            return false;
+        }
+        function excelExport(kind) {
+            if (_monthChosen())
+                window.location = "EmployeePayslip.aspx?export=" + kind + "&year=" + $(ddlYear).val() + "&month=" + $(ddlMonth).val() +
+                    "&dept=" + $(ddlDepartment).val() + "&emp=" + $(ddlEmployees).val();
+            return false;
+        }
+    </script>
 </asp:Content>

@@ -14,6 +14,10 @@ public partial class Employee_EmployeePayslip : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
         Ajax.Utility.RegisterTypeForAjax(typeof(Employee_EmployeePayslip));
+        if (Request.QueryString["export"] != null)
+        {
+            ExportMuster(Request.QueryString["export"]);
+        }
         if (!IsPostBack)
         {
             HtmlGenericControl ctrl = (HtmlGenericControl)Master.FindControl("MasterBody");
@@ -241,6 +245,23 @@ public partial class Employee_EmployeePayslip : System.Web.UI.Page
             ds = objAdmin.GetStaffAttendanceMaster(0, DeptId, F.ToString("dd-MMM-yyyy"), T.ToString("dd-MMM-yyyy"), EmpType);
             AddMusterRecordsToListview(ds, F, T, 0);
         }
+    }
+
+    // The attendance muster of the chosen year, month, department and employee as an Excel download.
+    private void ExportMuster(string kind)
+    {
+        ShowMusterReport(Convert.ToInt32(Request.QueryString["year"]), Convert.ToInt32(Request.QueryString["month"]),
+            Convert.ToInt32(Request.QueryString["dept"]), Math.Max(0, Convert.ToInt32(Request.QueryString["emp"])), "A");
+        System.Text.StringBuilder sb = new System.Text.StringBuilder("<table border='1'><tr><th>Emp.Code</th><th>Emp.Name</th><th>Days Present</th><th>Days Absent</th><th>Working Days</th><th>Leaves</th></tr>");
+        foreach (DataRow dr in _dtUsers.Rows)
+        {
+            sb.Append("<tr><td>" + dr["EmployeeCode"] + "</td><td>" + HttpUtility.HtmlEncode(dr["EmployeeName"].ToString()) + "</td><td>" + dr["DaysPres"] + "</td><td>" + dr["DaysAbsent"] + "</td><td>" + dr["TotWorkingDays"] + "</td><td>" + dr["TotLeaves"] + "</td></tr>");
+        }
+        Response.Clear();
+        Response.ContentType = "application/vnd.ms-excel";
+        Response.AddHeader("Content-Disposition", "attachment; filename=" + kind + ".xls");
+        Response.Write(sb.Append("</table>").ToString());
+        Response.End();
     }
 
     [Ajax.AjaxMethod]

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
+using System.Linq;
+using System.Text;
 using System.Web;
 using System.Web.UI.WebControls;
 
@@ -51,5 +53,91 @@ public class General
             return;
         list.SelectedValue = dt.Rows[0]["DepartmentId"].ToString();
         list.Enabled = false;
+    }
+
+    /// <summary>The months Page_Load offers for a year: up to last month (this month from the 25th) in the current year, all twelve before.</summary>
+    public string[] GetMonthsForYear(int year)
+    {
+        DateTime now = ConvertUTCTimeToIndianTime();
+        int toMonth = year < now.Year ? 12 : year > now.Year ? 0 : (now.Day < 25 ? now.Month - 1 : now.Month);
+        List<string> months = new List<string>();
+        for (int i = 1; i <= toMonth; i++) months.Add(GetMonthName(i, true));
+        return months.ToArray();
+    }
+
+    /// <summary>A report's heading.</summary>
+    public static string ReportHead(string title)
+    {
+        return "<div class='reportHead' style='text-align:center;font-weight:bold'>" + title + "</div>";
+    }
+
+    /// <summary>A Print button for #tblReport where allowed, and a Cancel button running cancelScript.</summary>
+    public static string AppendUtilityButtons(bool allowPrint, string cancelScript)
+    {
+        string html = "<div class='utilityButtons'>";
+        if (allowPrint)
+            html += "<input type='button' class='buttonStyle' value='Print' onclick='PrintReport()'/>&nbsp;";
+        if (cancelScript != "")
+            html += "<input type='button' class='buttonStyle' value='Cancel' onclick=\"" + cancelScript + "\"/>";
+        return html + "</div>";
+    }
+
+    /// <summary>Computes each chosen employee's payslip of the month from their salary heads (percent heads
+    /// of BASIC), stores it in place of an earlier one and returns the payslips' HTML. empId "-1", "0" or ""
+    /// means every employee of the department ("0" = all) and type ("A" = all).</summary>
+    public string GenerateStaffPayslip(int year, int month, string deptId, string deptName, string empId, bool allowPrint, string empType)
+    {
+        int emp;
+        int.TryParse(empId, out emp);
+        NsCAPDAL.CAPEmpDAL dal = new NsCAPDAL.CAPEmpDAL();
+        DataSet ds = dal.GetPayslipEmployees(Convert.ToInt32(deptId), emp, string.IsNullOrEmpty(empType) ? 'A' : empType[0]);
+        StringBuilder sb = new StringBuilder("<div id='tblReport' style='background-color:White'>");
+        int count = 0;
+        foreach (DataRow dr in ds.Tables[0].Rows)
+        {
+            DataRow[] rows = ds.Tables[1].Select("EmployeeId=" + dr["EmployeeId"]);
+            DataRow[] basic = rows.Where(r => r["HeadName"].ToString() == "BASIC").ToArray();
+            double basicAmount = basic.Length > 0 ? Convert.ToDouble(basic[0]["Amount"]) : 0;
+            DataTable heads = new DataTable();
+            heads.Columns.Add("HeadId", typeof(long));
+            heads.Columns.Add("HeadName", typeof(string));
+            heads.Columns.Add("HeadType", typeof(string));
+            heads.Columns.Add("Amount", typeof(double));
+            foreach (DataRow h in rows)
+            {
+                double amount = h["Type"].ToString() == "P" ? Math.Round(basicAmount * Convert.ToDouble(h["Percent"]) / 100, 2) : Convert.ToDouble(h["Amount"]);
+                if (amount != 0)
+                    heads.Rows.Add(h["HeadId"], h["HeadName"], h["HeadType"], amount);
+            }
+            if (heads.Rows.Count == 0)
+                continue;
+            string saved = dal.SavePayslip(Convert.ToInt32(dr["EmployeeId"]), year, month, heads);
+            if (saved != "")
+                return "<span class='style24'>" + saved + "</span>";
+            DataRow[] earnings = heads.Select("HeadType='E'"), deductions = heads.Select("HeadType='D'");
+            double gross = earnings.Sum(r => (double)r["Amount"]), deducted = deductions.Sum(r => (double)r["Amount"]);
+            sb.Append("<div style='page-break-after:always'><table width='95%' cellpadding='3' cellspacing='0' class='reportTable payslip'>");
+            sb.Append("<tr><td colspan='4'>" + ReportHead("PAYSLIP FOR THE MONTH OF " + GetMonthName(month, false).ToUpperInvariant() + " " + year) + "</td></tr>");
+            sb.Append("<tr><td>Emp.Code</td><td>" + dr["EmployeeCode"] + "</td><td>Emp.Name</td><td>" + HttpUtility.HtmlEncode(dr["EmployeeName"].ToString()) + "</td></tr>");
+            sb.Append("<tr><td>Designation</td><td>" + dr["Designation"] + "</td><td>Department</td><td>" + dr["DepartmentName"] + "</td></tr>");
+            sb.Append("<tr class='reportHeading2WithBackground'><td>Earnings</td><td align='right'>Amount</td><td>Deductions</td><td align='right'>Amount</td></tr>");
+            for (int i = 0; i < Math.Max(earnings.Length, deductions.Length); i++)
+            {
+                sb.Append("<tr>" + (i < earnings.Length ? "<td>" + earnings[i]["HeadName"] + "</td><td align='right'>" + Money(earnings[i]["Amount"]) + "</td>" : "<td></td><td></td>"));
+                sb.Append((i < deductions.Length ? "<td>" + deductions[i]["HeadName"] + "</td><td align='right'>" + Money(deductions[i]["Amount"]) + "</td>" : "<td></td><td></td>") + "</tr>");
+            }
+            sb.Append("<tr class='reportHeading2WithBackground'><td>Gross</td><td align='right'>" + Money(gross) + "</td><td>Total Deductions</td><td align='right'>" + Money(deducted) + "</td></tr>");
+            sb.Append("<tr class='reportHeading2WithBackground'><td colspan='3'>Net Pay</td><td align='right'>" + Money(gross - deducted) + "</td></tr>");
+            sb.Append("</table></div><br/>");
+            count++;
+        }
+        if (count == 0)
+            return "<span class='style24'>No salary details for the selected employees</span>";
+        return sb.Append("</div>").Append(AppendUtilityButtons(allowPrint, "")).ToString();
+    }
+
+    static string Money(object amount)
+    {
+        return Convert.ToDouble(amount).ToString("0.00", CultureInfo.InvariantCulture);
     }
 }

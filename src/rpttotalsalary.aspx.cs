@@ -34,7 +34,7 @@ public partial class Employee_rpttotalsalary : System.Web.UI.Page
             strResult.Append("<div id='tblReport' style='background-color:White;width:1000px;overflow-x:scroll'>");
             DataRow[] drEarnings = dtSalaryHeads.Select("type='E'");
             DataRow[] drDeductions = dtSalaryHeads.Select("type='D'");
-            foreach (DataRow dr in dtStaff.Rows)
+            foreach (DataRow dr in dtStaff.DefaultView.ToTable(true, "EmpCode", "empname", "doj", "desig", "dob", "dept", "panno", "fathername", "accno").Rows)
             {
                 strResult.Append("<div style='page-break-after:always'>");
                 strResult.Append("<table width='95%' cellpadding='2' cellspacing='0' class='reportTable'>");

@@ -20,7 +20,10 @@ CREATE TABLE Employees (
     DesignationId INTEGER NOT NULL REFERENCES Designations(DesignationId),
     EmpType TEXT NOT NULL DEFAULT 'T',      -- T teaching, N non-teaching
     LevelId INTEGER NOT NULL DEFAULT 2,     -- 1 administrator, any other value staff
-    RelaxDays INTEGER NOT NULL DEFAULT 0    -- the employee's number of leave days
+    RelaxDays INTEGER NOT NULL DEFAULT 0,   -- the employee's number of leave days
+    DeviceId TEXT,                          -- the employee's user id on the attendance device
+    DOB TEXT, DOJ TEXT,                     -- yyyy-MM-dd
+    FatherName TEXT, PAN TEXT, AccountNo TEXT
 );
 
 CREATE TABLE LeaveTypes (
@@ -43,12 +46,12 @@ INSERT INTO Designations (DesignationId, Designation, DesignationType, Hierarchy
     (3, 'Assistant Professor', 'T', 3, 'N'),
     (4, 'Clerk', 'A', 4, 'N');
 
-INSERT INTO Employees (EmployeeId, EmployeeCode, EmployeeName, DepartmentId, DesignationId, EmpType, LevelId, RelaxDays) VALUES
-    (1, 'E001', 'Anita Rao', 1, 1, 'N', 1, 12),
-    (2, 'E002', 'Bala Krishnan', 2, 2, 'T', 2, 10),
-    (3, 'E003', 'Chitra Menon', 2, 3, 'T', 2, 8),
-    (4, 'E004', 'Dev Patel', 3, 3, 'T', 2, 0),
-    (5, 'E005', 'Esther Paul', 1, 4, 'N', 2, 6);
+INSERT INTO Employees (EmployeeId, EmployeeCode, EmployeeName, DepartmentId, DesignationId, EmpType, LevelId, RelaxDays, DeviceId, DOB, DOJ, FatherName, PAN, AccountNo) VALUES
+    (1, 'E001', 'Anita Rao', 1, 1, 'N', 1, 12, '101', '1970-04-12', '2001-06-01', 'Mohan Rao', 'ABCPR1234A', '30011001'),
+    (2, 'E002', 'Bala Krishnan', 2, 2, 'T', 2, 10, '102', '1975-09-30', '2005-07-15', 'Krishnan Iyer', 'BCDPK2345B', '30011002'),
+    (3, 'E003', 'Chitra Menon', 2, 3, 'T', 2, 8, '103', '1985-01-20', '2012-08-01', 'Raghu Menon', 'CDEPM3456C', '30011003'),
+    (4, 'E004', 'Dev Patel', 3, 3, 'T', 2, 0, '104', '1988-11-05', '2015-06-10', 'Hari Patel', 'DEFPP4567D', '30011004'),
+    (5, 'E005', 'Esther Paul', 1, 4, 'N', 2, 6, '105', '1990-03-17', '2018-01-02', 'John Paul', 'EFGPP5678E', '30011005');
 
 INSERT INTO LeaveTypes (LId, LName, LSName, LType, IncludePH, HODLimit, CheckEligibility, UploadDocs) VALUES
     (1000, 'Compensation Leave', 'CPL', 'P', 'N', 0, 'N', 'N');
@@ -85,4 +88,46 @@ CREATE TABLE CompensationLeaves (
     WorkedDate TEXT NOT NULL,               -- yyyy-MM-dd: a day worked that earns a day of leave type 1000
     UsedBy INTEGER REFERENCES StaffLeaves(Slno) ON DELETE SET NULL,
     PRIMARY KEY (EmployeeId, WorkedDate)
+);
+
+CREATE TABLE SalaryHeads (
+    HeadId INTEGER PRIMARY KEY,
+    HeadName TEXT NOT NULL UNIQUE,
+    Type TEXT NOT NULL,                     -- A an amount, P a percent of the BASIC head
+    HeadType TEXT NOT NULL                  -- E earning, D deduction
+);
+
+INSERT INTO SalaryHeads (HeadId, HeadName, Type, HeadType) VALUES
+    (1, 'BASIC', 'A', 'E'), (2, 'DA', 'P', 'E'), (3, 'HRA', 'P', 'E'), (4, 'CONVEYANCE', 'A', 'E'),
+    (5, 'PF', 'P', 'D'), (6, 'PROFESSIONAL TAX', 'A', 'D');
+
+CREATE TABLE EmployeeSalaryHeads (
+    EmployeeId INTEGER NOT NULL REFERENCES Employees(EmployeeId),
+    SalaryHeadId INTEGER NOT NULL REFERENCES SalaryHeads(HeadId),
+    Amount REAL NOT NULL DEFAULT 0,
+    Percent REAL NOT NULL DEFAULT 0,
+    PRIMARY KEY (EmployeeId, SalaryHeadId)
+);
+
+CREATE TABLE Payslips (
+    PayslipId INTEGER PRIMARY KEY AUTOINCREMENT,
+    EmployeeId INTEGER NOT NULL REFERENCES Employees(EmployeeId),
+    PayslipYear INTEGER NOT NULL,
+    PayslipMonth INTEGER NOT NULL,
+    UNIQUE (EmployeeId, PayslipYear, PayslipMonth)
+);
+
+CREATE TABLE PayslipHeads (
+    PayslipId INTEGER NOT NULL REFERENCES Payslips(PayslipId) ON DELETE CASCADE,
+    HeadId INTEGER NOT NULL,
+    HeadName TEXT NOT NULL,
+    HeadType TEXT NOT NULL,                 -- E earning, D deduction
+    Amount REAL NOT NULL
+);
+
+-- The attendance device's punches (the device is not part of this code): UserId is Employees.DeviceId.
+CREATE TABLE AttendanceRecords (
+    UserId TEXT NOT NULL,
+    CheckDate TEXT NOT NULL,                -- yyyy-MM-dd
+    CheckTime TEXT NOT NULL                 -- HH:mm
 );

@@ -178,5 +178,107 @@ namespace NsCAPDAL
         {
             return CAPDb.Change(con => CAPDb.Exec(con, "DELETE FROM StaffLeaves WHERE Slno = @p0", id));
         }
+
+        /// <summary>Tables: employees of a department (0 = all) and type (T, N; A = all); salary heads
+        /// (HeadId, HeadName, Type); their heads (EmployeeId, SalaryHeadId, Amount, Percent).</summary>
+        public DataSet GetEmployeeSalaryHeadsByDept(int deptId, string TorN)
+        {
+            const string employees = "SELECT EmployeeId FROM Employees WHERE (@p0 = 0 OR DepartmentId = @p0) AND (@p1 = 'A' OR EmpType = @p1)";
+            return CAPDb.Set("SELECT EmployeeId, EmployeeCode, EmployeeName FROM Employees WHERE EmployeeId IN (" + employees + ") ORDER BY EmployeeCode; " +
+                "SELECT HeadId, HeadName, Type FROM SalaryHeads ORDER BY HeadType DESC, HeadId; " +
+                "SELECT EmployeeId, SalaryHeadId, Amount, Percent FROM EmployeeSalaryHeads WHERE EmployeeId IN (" + employees + ")", deptId, TorN);
+        }
+
+        /// <summary>Replaces the salary heads of the employees in dt (EmployeeId, SalaryHeadId, Amount, Percent).</summary>
+        public string SaveEmployeeSalaryHeads(string strEmpIds, DataTable dt)
+        {
+            return CAPDb.Change(con =>
+            {
+                foreach (DataRow dr in dt.Rows)
+                    CAPDb.Exec(con, "INSERT OR REPLACE INTO EmployeeSalaryHeads (EmployeeId, SalaryHeadId, Amount, Percent) VALUES (@p0, @p1, @p2, @p3)",
+                        dr["EmployeeId"], dr["SalaryHeadId"], dr["Amount"], dr["Percent"]);
+            });
+        }
+
+        /// <summary>Tables: employees of a department (0 = all) and type, or the one employee empId
+        /// (EmployeeId, EmployeeCode, EmployeeName, Designation, DepartmentName); their salary heads
+        /// (EmployeeId, HeadId, HeadName, Type, HeadType, Amount, Percent).</summary>
+        public DataSet GetPayslipEmployees(int deptId, int empId, char empType)
+        {
+            const string employees = "SELECT EmployeeId FROM Employees WHERE (@p1 > 0 AND EmployeeId = @p1) OR (@p1 <= 0 AND (@p0 = 0 OR DepartmentId = @p0) AND (@p2 = 'A' OR EmpType = @p2))";
+            return CAPDb.Set("SELECT e.EmployeeId, EmployeeCode, EmployeeName, Designation, DepartmentName FROM Employees e JOIN Designations g ON g.DesignationId = e.DesignationId " +
+                "JOIN Departments d ON d.DepartmentId = e.DepartmentId WHERE e.EmployeeId IN (" + employees + ") ORDER BY EmployeeCode; " +
+                "SELECT EmployeeId, HeadId, HeadName, Type, HeadType, Amount, Percent FROM EmployeeSalaryHeads JOIN SalaryHeads ON HeadId = SalaryHeadId " +
+                "WHERE EmployeeId IN (" + employees + ") ORDER BY HeadType DESC, HeadId", deptId, empId, empType.ToString());
+        }
+
+        /// <summary>Stores an employee's payslip of a month (heads: HeadId, HeadName, HeadType, Amount), replacing an earlier one.</summary>
+        public string SavePayslip(int empId, int year, int month, DataTable heads)
+        {
+            return CAPDb.Change(con =>
+            {
+                CAPDb.Exec(con, "DELETE FROM Payslips WHERE EmployeeId = @p0 AND PayslipYear = @p1 AND PayslipMonth = @p2", empId, year, month);
+                CAPDb.Exec(con, "INSERT INTO Payslips (EmployeeId, PayslipYear, PayslipMonth) VALUES (@p0, @p1, @p2)", empId, year, month);
+                object id = CAPDb.Scalar(con, "SELECT last_insert_rowid()");
+                foreach (DataRow dr in heads.Rows)
+                    CAPDb.Exec(con, "INSERT INTO PayslipHeads (PayslipId, HeadId, HeadName, HeadType, Amount) VALUES (@p0, @p1, @p2, @p3, @p4)", id, dr["HeadId"], dr["HeadName"], dr["HeadType"], dr["Amount"]);
+            });
+        }
+
+        /// <summary>The stored payslips from … to ("dd-MMM-yyyy"; "" = no bound). Tables[0]: one row a payslip
+        /// (EmpCode, empname, doj, desig, dob, dept, panno, fathername, accno, PayslipMonth, PayslipId);
+        /// Tables[1]: PayslipId, HeadName, type (E/D), Amount.</summary>
+        public DataSet GetSalarySummary(int deptId, int desigId, string empCode, string from, string to, char empType)
+        {
+            string first = from == "" ? "" : CAPDb.Iso(CAPDb.ParseDate(from)).Substring(0, 7), last = to == "" ? "" : CAPDb.Iso(CAPDb.ParseDate(to)).Substring(0, 7);
+            const string payslips = "SELECT p.PayslipId FROM Payslips p JOIN Employees e ON e.EmployeeId = p.EmployeeId WHERE (@p0 = 0 OR e.DepartmentId = @p0) AND (@p1 = 0 OR e.DesignationId = @p1) " +
+                "AND (@p2 = '' OR e.EmployeeCode = @p2) AND (@p5 = 'A' OR e.EmpType = @p5) AND (@p3 = '' OR printf('%04d-%02d', PayslipYear, PayslipMonth) >= @p3) AND (@p4 = '' OR printf('%04d-%02d', PayslipYear, PayslipMonth) <= @p4)";
+            return CAPDb.Set("SELECT EmployeeCode AS EmpCode, EmployeeName AS empname, strftime('%d/%m/%Y', DOJ) AS doj, Designation AS desig, strftime('%d/%m/%Y', DOB) AS dob, " +
+                "DepartmentName AS dept, PAN AS panno, FatherName AS fathername, AccountNo AS accno, PayslipMonth, PayslipYear, p.PayslipId FROM Payslips p " +
+                "JOIN Employees e ON e.EmployeeId = p.EmployeeId JOIN Designations g ON g.DesignationId = e.DesignationId JOIN Departments d ON d.DepartmentId = e.DepartmentId " +
+                "WHERE p.PayslipId IN (" + payslips + ") ORDER BY EmployeeCode, PayslipYear, PayslipMonth; " +
+                "SELECT PayslipId, HeadName, HeadType AS type, Amount FROM PayslipHeads WHERE PayslipId IN (" + payslips + ") ORDER BY HeadType DESC, HeadId",
+                deptId, desigId, empCode ?? "", first, last, empType.ToString());
+        }
+
+        /// <summary>The attendance muster's data from … to ("dd-MMM-yyyy") for one employee or a department's
+        /// (0 = all) employees of a type: [0] holidays (HolidayDate, ToDate), [1] employees (EmployeeId, DeviceId,
+        /// EmployeeName, EmployeeCode), [2] leaves (EmployeeId, LeaveFrom, LeaveTo, isHalfDayForL, BTime, ETime
+        /// "dd-MMM-yyyy"), [3] the device's records (UserId, CheckDate "dd/MM/yyyy", CheckTime), [4] unused,
+        /// [5] EmployeeId, RelaxDays.</summary>
+        public DataSet GetStaffAttendanceMaster(int empId, int deptId, string from, string to, string empType)
+        {
+            string f = CAPDb.Iso(CAPDb.ParseDate(from)), t = CAPDb.Iso(CAPDb.ParseDate(to));
+            const string employees = "SELECT EmployeeId FROM Employees WHERE (@p0 > 0 AND EmployeeId = @p0) OR (@p0 <= 0 AND (@p1 = 0 OR DepartmentId = @p1) AND (@p4 = 'A' OR EmpType = @p4))";
+            DataSet ds = CAPDb.Set("SELECT HolidayDate, ToDate FROM Holidays WHERE HolidayDate <= @p3 AND ToDate >= @p2; " +
+                "SELECT EmployeeId, DeviceId, EmployeeName, EmployeeCode FROM Employees WHERE EmployeeId IN (" + employees + ") ORDER BY EmployeeCode; " +
+                "SELECT EmployeeId, FromDate AS LeaveFrom, ToDate AS LeaveTo, HalfDayOn AS isHalfDayForL, FromDate AS BTime, ToDate AS ETime FROM StaffLeaves " +
+                "WHERE EmployeeId IN (" + employees + ") AND FromDate <= @p3 AND ToDate >= @p2; " +
+                "SELECT UserId, strftime('%d/%m/%Y', CheckDate) AS CheckDate, CheckTime FROM AttendanceRecords WHERE CheckDate BETWEEN @p2 AND @p3 " +
+                "AND UserId IN (SELECT DeviceId FROM Employees WHERE EmployeeId IN (" + employees + ")); " +
+                "SELECT 0 AS Unused WHERE 0; " +
+                "SELECT EmployeeId, RelaxDays FROM Employees WHERE EmployeeId IN (" + employees + ")", empId, deptId, f, t, string.IsNullOrEmpty(empType) ? "A" : empType);
+            ToDates(ds.Tables[0], "HolidayDate", "ToDate");
+            ToDates(ds.Tables[2], "LeaveFrom", "LeaveTo");
+            foreach (DataRow dr in ds.Tables[2].Rows)
+                foreach (string c in new[] { "BTime", "ETime" })
+                    dr[c] = DateTime.Parse(dr[c].ToString(), CultureInfo.InvariantCulture).ToString("dd-MMM-yyyy", CultureInfo.InvariantCulture);
+            return ds;
+        }
+
+        /// <summary>Turns columns of "yyyy-MM-dd" text into DateTime columns, as DataTable.Select's date literals need.</summary>
+        static void ToDates(DataTable dt, params string[] columns)
+        {
+            foreach (string c in columns)
+            {
+                DataColumn col = dt.Columns.Add(c + "_", typeof(DateTime));
+                foreach (DataRow dr in dt.Rows)
+                    dr[col] = DateTime.Parse(dr[c].ToString(), CultureInfo.InvariantCulture);
+                int at = dt.Columns[c].Ordinal;
+                dt.Columns.Remove(c);
+                col.ColumnName = c;
+                col.SetOrdinal(at);
+            }
+        }
     }
 }

@@ -49,6 +49,18 @@ function OnFailure(res) {
 // Dates are entered as dd/MM/yyyy.
 $.datepicker.setDefaults({ dateFormat: "dd/mm/yy" });
 
+function selectContent(input) {
+    input.select();
+}
+
+// Prints the report in #tblReport.
+function PrintReport() {
+    var w = window.open("", "_blank");
+    w.document.write("<html><head><title>Print</title></head><body>" + $("#tblReport").html() + "</body></html>");
+    w.document.close();
+    w.print();
+}
+
 function SelectAll(id) {
     document.getElementById(id).select();
 }

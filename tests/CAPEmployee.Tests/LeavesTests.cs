@@ -54,6 +54,7 @@ public class LeavesTests
         int type = NewLeaveType("Duty Leave", "N");
         Assert.Contains("Dev Patel ( E004 )", b.CallText("StaffLeaves", "LoadEmployees", 3, 3));
         Assert.Contains("Assistant Professor", b.CallText("StaffLeaves", "LoadDesignations", "T"));
+        Assert.Equal("", b.CallText("Employee_LeaveRulesNew", "SaveEmployeeLeaveRules", "4", "0"));
         Assert.Contains("set Leave Rules", Leaves(type, 4));
         Assert.Equal("", b.CallText("Employee_LeaveRulesNew", "SaveEmployeeLeaveRules", "4", "10"));
         Assert.Equal("", b.CallText("StaffLeaves", "InsUpdtEmpLeave", 0, 4, type, "02/02/2026", "04/02/2026", ""));

@@ -42,6 +42,14 @@ public sealed class SiteFixture : IDisposable
         throw new InvalidOperationException("the site did not start");
     }
 
+    /// <summary>Runs SQL on the site's database: the attendance device's records, which no page makes.</summary>
+    public void Sql(string sql)
+    {
+        using Process p = Process.Start(new ProcessStartInfo("sqlite3", new[] { dbPath, sql }) { UseShellExecute = false, RedirectStandardError = true });
+        p.WaitForExit();
+        Assert.Equal(0, p.ExitCode);
+    }
+
     public void Dispose()
     {
         process.Kill(true);
