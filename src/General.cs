@@ -140,4 +140,37 @@ public class General
     {
         return Convert.ToDouble(amount).ToString("0.00", CultureInfo.InvariantCulture);
     }
+
+    /// <summary>Stores the certificates an employee handed in: "" when done, else the reason.</summary>
+    public string EmployeeCheckListSave(int empId, int[] cIds, string[] dates, string[] types, string empName, string[] names, string[] files, string[] modes)
+    {
+        if (empId <= 0 || cIds.Length == 0)
+            return "Select the employee and the certificates";
+        return new NsCAPDAL.CAPEmpDAL().SaveEmployeeCertificates(empId, cIds, dates, types);
+    }
+
+    /// <summary>The certificates an employee handed in, as HTML.</summary>
+    public string LoadEmployeeCheckList(int empId, bool withHeading)
+    {
+        DataTable dt = new NsCAPDAL.CAPEmpDAL().GetEmployeeCertificates(empId);
+        if (dt.Rows.Count == 0)
+            return "<span class='style24'>No certificates received yet</span>";
+        StringBuilder sb = new StringBuilder("<table id='tblCheckList' cellpadding='2' cellspacing='0' width='95%' class='popupTable'>");
+        if (withHeading)
+            sb.Append("<tr><td colspan='3' class='profileSubHead'>Certificates received</td></tr>");
+        sb.Append("<tr class='gvHeaderStyle'><td align='left'>Certificate</td><td align='left'>Date</td><td align='left'>Original/Zerox</td></tr>");
+        foreach (DataRow dr in dt.Rows)
+            sb.Append("<tr><td align='left'>" + dr["CName"] + "</td><td align='left'>" + dr["DOS"] + "</td><td align='left'>" + (dr["OriginalZerox"].ToString() == "O" ? "Original" : "Zerox") + "</td></tr>");
+        return sb.Append("</table>").ToString();
+    }
+
+    /// <summary>The acknowledgement, to print, of the certificates received from an employee on a date.</summary>
+    public string GenerateEmployeeCheckListAcknowledgement(string empName, string date, string[] names)
+    {
+        StringBuilder sb = new StringBuilder("<div id='tblReport' style='background-color:White'>" + ReportHead("ACKNOWLEDGEMENT"));
+        sb.Append("<p>Received from " + HttpUtility.HtmlEncode(empName) + " on " + HttpUtility.HtmlEncode(date) + " the following certificates:</p><ol>");
+        foreach (string name in names)
+            sb.Append("<li>" + HttpUtility.HtmlEncode(name) + "</li>");
+        return sb.Append("</ol></div>").Append(AppendUtilityButtons(true, "$('#divReport').html('')")).ToString();
+    }
 }

@@ -1,4 +1,4 @@
-<%@ Page Title="Untitled Page" Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" CodeFile="rptempchecklist.aspx.cs" Inherits="Employee_rptempchecklist" %>
+<%@ Page Title="Untitled Page" Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" CodeBehind="rptempchecklist.aspx.cs" Inherits="Employee_rptempchecklist" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="CapPlaceHolder" Runat="Server">
 <script language="javascript" type="text/javascript">
 $(document).ready(function()
@@ -8,6 +8,25 @@ $(document).ready(function()
     fillReport($("#<%=ddlDept.ClientID %>"));
     $("#<%=ddlDept.ClientID %>").change(function() {fillReport($("#<%=ddlDept.ClientID %>"));} );
     });
+function _onBodyLoad() {
+    ResizeIFrame();
+}
+function _showList() {
+    $("#divReport").html("Loading...");
+}
+function fillReport(list) {
+    var ids = [], names = [];
+    $(list).find("option").each(function () {
+        if (this.value != "0") {
+            ids.push(this.value);
+            names.push($(this).text());
+        }
+    });
+    Ajax.Employee_rptempchecklist.ShowReport(ids, names, $(list).val(), function (res) {
+        $("#divReport").html(res.value);
+        ResizeIFrame();
+    }, OnFailure);
+}
 </script>
 <center>
 <table width="70%"> 

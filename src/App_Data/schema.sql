@@ -131,3 +131,22 @@ CREATE TABLE AttendanceRecords (
     CheckDate TEXT NOT NULL,                -- yyyy-MM-dd
     CheckTime TEXT NOT NULL                 -- HH:mm
 );
+
+CREATE TABLE Certificates (
+    CId INTEGER PRIMARY KEY,
+    CName TEXT NOT NULL,
+    CType TEXT NOT NULL DEFAULT 'E',        -- E an employee's certificate
+    IsActive INTEGER NOT NULL DEFAULT 1
+);
+
+INSERT INTO Certificates (CId, CName) VALUES
+    (1, 'SSC Certificate'), (2, 'Intermediate Certificate'), (3, 'Degree Certificate'),
+    (4, 'PG Certificate'), (5, 'Experience Certificate'), (6, 'Relieving Letter');
+
+CREATE TABLE EmployeeCertificates (
+    EmployeeId INTEGER NOT NULL REFERENCES Employees(EmployeeId),
+    CId INTEGER NOT NULL REFERENCES Certificates(CId),
+    DOS TEXT NOT NULL,                      -- date of submission, yyyy-MM-dd
+    OriginalZerox TEXT NOT NULL,            -- O original, Z copy
+    PRIMARY KEY (EmployeeId, CId)
+);

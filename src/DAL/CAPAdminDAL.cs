@@ -76,5 +76,21 @@ namespace NsCAPDAL
         {
             return CAPDb.Change(con => CAPDb.Exec(con, "DELETE FROM LeaveTypes WHERE LId = @p0", LId));
         }
+
+        /// <summary>CId, CName of the certificates of a type ('E': an employee's), the active ones or all.</summary>
+        public DataTable GetCertificates(char type, bool activeOnly)
+        {
+            return CAPDb.Table("SELECT CId, CName FROM Certificates WHERE CType = @p0 AND (@p1 = 0 OR IsActive = 1) ORDER BY CId", type.ToString(), activeOnly);
+        }
+
+        /// <summary>The check list of a department's employees (0 = all): Tables[0] DepartmentId, EmployeeId,
+        /// EmployeeCode, EmployeeName, Designation; Tables[1] EmployeeId, CName, OriginalZerox, DOS (dd/MM/yyyy).</summary>
+        public DataSet ShowEmployeeCheckList(int deptId)
+        {
+            return CAPDb.Set("SELECT DepartmentId, EmployeeId, EmployeeCode, EmployeeName, Designation FROM Employees e JOIN Designations g ON g.DesignationId = e.DesignationId " +
+                "WHERE @p0 = 0 OR DepartmentId = @p0 ORDER BY EmployeeCode; " +
+                "SELECT c.EmployeeId, CName, OriginalZerox, strftime('%d/%m/%Y', DOS) AS DOS FROM EmployeeCertificates c JOIN Certificates USING (CId) " +
+                "JOIN Employees e ON e.EmployeeId = c.EmployeeId WHERE @p0 = 0 OR DepartmentId = @p0 ORDER BY CId", deptId);
+        }
     }
 }

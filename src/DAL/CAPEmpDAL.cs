@@ -280,5 +280,23 @@ namespace NsCAPDAL
                 col.SetOrdinal(at);
             }
         }
+
+        /// <summary>Stores certificates an employee handed in (CId, date "dd/MM/yyyy", O original or Z copy),
+        /// each in place of an earlier entry of the same certificate.</summary>
+        public string SaveEmployeeCertificates(int empId, int[] cIds, string[] dates, string[] types)
+        {
+            return CAPDb.Change(con =>
+            {
+                for (int i = 0; i < cIds.Length; i++)
+                    CAPDb.Exec(con, "INSERT OR REPLACE INTO EmployeeCertificates (EmployeeId, CId, DOS, OriginalZerox) VALUES (@p0, @p1, @p2, @p3)", empId, cIds[i],
+                        CAPDb.Iso(DateTime.ParseExact(dates[i].Trim(), "dd/MM/yyyy", CultureInfo.InvariantCulture)), types[i]);
+            });
+        }
+
+        /// <summary>CName, DOS (dd/MM/yyyy), OriginalZerox of the certificates an employee handed in.</summary>
+        public DataTable GetEmployeeCertificates(int empId)
+        {
+            return CAPDb.Table("SELECT CName, strftime('%d/%m/%Y', DOS) AS DOS, OriginalZerox FROM EmployeeCertificates JOIN Certificates USING (CId) WHERE EmployeeId = @p0 ORDER BY CId", empId);
+        }
     }
 }

@@ -61,6 +61,19 @@ function PrintReport() {
     w.print();
 }
 
+// Ticks or clears the check boxes of a column of the table as the header's box is.
+function OnClickHeaderCheckBox(tableId, column, box, x) {
+    $("#" + tableId + " tr").not(":first").each(function () {
+        $(this).children("td").eq(column).find("input:checkbox").prop("checked", box.checked);
+    });
+}
+
+// Fits the frame that holds this page, where there is one, to its content.
+function ResizeIFrame() {
+    if (window.frameElement)
+        window.frameElement.style.height = document.body.scrollHeight + "px";
+}
+
 function SelectAll(id) {
     document.getElementById(id).select();
 }

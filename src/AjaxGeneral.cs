@@ -1,0 +1,4 @@
+/// <summary>Registered for Ajax by EmployeCheckList; no page calls a member of it.</summary>
+public class AjaxGeneral
+{
+}

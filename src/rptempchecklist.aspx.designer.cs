@@ -1,0 +1,4 @@
+public partial class Employee_rptempchecklist
+{
+    protected global::System.Web.UI.WebControls.DropDownList ddlDept;
+}
