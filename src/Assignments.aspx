@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" CodeFile="Assignments.aspx.cs"
+<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" CodeBehind="Assignments.aspx.cs"
     Inherits="Employee_Assignments" Title="Untitled Page" %>
 
 <asp:Content ID="Content1" ContentPlaceHolderID="CapPlaceHolder" runat="Server">
@@ -8,6 +8,7 @@ var  show = 'hide';
 var employees = new Array();
 function _onBodyLoad()
 {
+  Ajax.Employee_Assignments.showDesignations(function (res) { $('#result1').html(res.value); });
   
   if (show == 'hide')
   {
@@ -145,9 +146,7 @@ function _showDetails_CallBack(res)
     get_id2= $("#tblDetails input[id^='chk3_']:checked").attr('id');
      
     get_name = $("#tblDetails input[id^='chk2_']").attr('title');
-    $("#result").html('');
     $("#reportId").html('');
-    _showDetails(get_name);
     if (get_id1 != null)
     {
      $("#"+get_id1+"").attr("checked",true);
@@ -175,7 +174,7 @@ function _Assign()
    }
    else
    {  
-     emplist = $('#tblResults input:checked').map(function()
+     emplist = $('#tblStaff input:checked').map(function()
         { return $(this).attr('title');
       }).get();
      ecode = emplist.toString();
@@ -278,6 +277,14 @@ if (res.value != null)
      _showDetails(res.value);
      $("#imgWait").hide();
    }
+}
+function _collapseDiv(id, img)
+{
+    $("#" + id).toggle();
+}
+function _closePopup()
+{
+    $("#DivId").hide();
 }
 </script>
 

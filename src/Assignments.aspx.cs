@@ -160,7 +160,7 @@ public partial class Employee_Assignments : System.Web.UI.Page
         int n;
         n=employees.Length;
         for (int i = 0; i < n; i++)
-        { employeesList = employeesList + employees[i];}
+        { employeesList = employeesList + employees[i] + ",";}
         DataTable dt = objAdmin.getmaxassignmentnumber();
         if (dt != null)
         {

@@ -1,4 +1,4 @@
-<%@ Page Title="Download Attachments" Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" CodeFile="downloadAttachment.aspx.cs" Inherits="Employee_downloadAttachment" %>
+<%@ Page Title="Download Attachments" Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" CodeBehind="downloadAttachment.aspx.cs" Inherits="Employee_downloadAttachment" %>
 
 <asp:Content ID="Content1" ContentPlaceHolderID="CapPlaceHolder" Runat="Server">
 <center>

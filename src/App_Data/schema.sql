@@ -150,3 +150,29 @@ CREATE TABLE EmployeeCertificates (
     OriginalZerox TEXT NOT NULL,            -- O original, Z copy
     PRIMARY KEY (EmployeeId, CId)
 );
+
+CREATE TABLE Assignments (
+    AID INTEGER PRIMARY KEY,
+    ADate TEXT NOT NULL,                    -- yyyy-MM-dd
+    Assignment TEXT NOT NULL,
+    AssignedBy INTEGER NOT NULL REFERENCES Employees(EmployeeId)
+);
+
+CREATE TABLE AssignmentStaff (
+    AID INTEGER NOT NULL REFERENCES Assignments(AID) ON DELETE CASCADE,
+    EmployeeCode TEXT NOT NULL,
+    AStatus TEXT NOT NULL DEFAULT 'o',      -- o open, c closed
+    PRIMARY KEY (AID, EmployeeCode)
+);
+
+-- Files of an assignment, in ~/Employee/Assignments/ (name_AID_n).
+CREATE TABLE AssignmentAttachments (
+    AID INTEGER NOT NULL REFERENCES Assignments(AID) ON DELETE CASCADE,
+    Attachment TEXT NOT NULL
+);
+
+-- Files of a staff member's response to an assignment, in ~/Employee/Responses/ (name_...).
+CREATE TABLE ResponseAttachments (
+    ResponseId INTEGER NOT NULL,
+    Attachment TEXT NOT NULL
+);

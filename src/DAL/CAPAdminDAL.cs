@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using System.Web.UI.WebControls;
 
 namespace NsCAPDAL
@@ -91,6 +92,90 @@ namespace NsCAPDAL
                 "WHERE @p0 = 0 OR DepartmentId = @p0 ORDER BY EmployeeCode; " +
                 "SELECT c.EmployeeId, CName, OriginalZerox, strftime('%d/%m/%Y', DOS) AS DOS FROM EmployeeCertificates c JOIN Certificates USING (CId) " +
                 "JOIN Employees e ON e.EmployeeId = c.EmployeeId WHERE @p0 = 0 OR DepartmentId = @p0 ORDER BY CId", deptId);
+        }
+
+        /// <summary>DesignationID, Designation of the designations below the employee's in Hierarchy.</summary>
+        public DataTable showDesignations(int empId)
+        {
+            return CAPDb.Table("SELECT DesignationId AS DesignationID, Designation FROM Designations WHERE Hierarchy > " +
+                "(SELECT Hierarchy FROM Designations g JOIN Employees e ON e.DesignationId = g.DesignationId WHERE EmployeeId = @p0) ORDER BY Hierarchy, Designation", empId);
+        }
+
+        /// <summary>"1,2," → the ids 1 and 2, as ",1,2," for instr().</summary>
+        static string IdList(string ids)
+        {
+            int id;
+            return "," + string.Join(",", ids.Split(',').Where(s => int.TryParse(s.Trim(), out id)).Select(s => s.Trim())) + ",";
+        }
+
+        /// <summary>EmployeeCode, EmployeeName, Designation, DepartmentName of the staff of the designations "1,2,".</summary>
+        public DataTable showStaff(string desigIds)
+        {
+            return CAPDb.Table("SELECT EmployeeCode, EmployeeName, Designation, DepartmentName FROM Employees e JOIN Designations g ON g.DesignationId = e.DesignationId " +
+                "JOIN Departments d ON d.DepartmentId = e.DepartmentId WHERE instr(@p0, ',' || e.DesignationId || ',') > 0 ORDER BY Hierarchy, EmployeeName", IdList(desigIds));
+        }
+
+        /// <summary>MaxNo: the number the next assignment gets.</summary>
+        public DataTable getmaxassignmentnumber()
+        {
+            return CAPDb.Table("SELECT IFNULL(MAX(AID), 0) + 1 AS MaxNo FROM Assignments");
+        }
+
+        /// <summary>Assigns the work to the staff "E002,E003," with the attachments "a_5_1,b_5_2,": a message for the page.</summary>
+        public string saveAssignments(string codes, string assignment, int assignedBy, string docs)
+        {
+            string[] staff = codes.Split(',').Select(c => c.Trim()).Where(c => c != "").ToArray();
+            if (staff.Length == 0)
+                return "Please select atleast one employee from the list..!";
+            string error = CAPDb.Change(con =>
+            {
+                object aid = CAPDb.Scalar(con, "SELECT IFNULL(MAX(AID), 0) + 1 FROM Assignments");
+                CAPDb.Exec(con, "INSERT INTO Assignments (AID, ADate, Assignment, AssignedBy) VALUES (@p0, date('now'), @p1, @p2)", aid, assignment, assignedBy);
+                foreach (string code in staff)
+                    CAPDb.Exec(con, "INSERT INTO AssignmentStaff (AID, EmployeeCode) VALUES (@p0, @p1)", aid, code);
+                foreach (string doc in docs.Split(',').Where(d => d != ""))
+                    CAPDb.Exec(con, "INSERT INTO AssignmentAttachments (AID, Attachment) VALUES (@p0, @p1)", aid, doc);
+            });
+            return error == "" ? "Assigned to " + staff.Length + " staff" : error;
+        }
+
+        /// <summary>AID, ADate, Assignment, Attachments (a link to download them), AStatus (o/c) of the work the user assigned to an employee.</summary>
+        public DataTable showAssignments(string code, int assignedBy)
+        {
+            return CAPDb.Table("SELECT a.AID, ADate, Assignment, CASE WHEN n.Files > 0 THEN '<a href=''downloadFile.aspx?aid=' || a.AID || '''>' || n.Files || ' file(s)</a>' ELSE '' END AS Attachments, AStatus " +
+                "FROM Assignments a JOIN AssignmentStaff s ON s.AID = a.AID LEFT JOIN (SELECT AID, COUNT(*) AS Files FROM AssignmentAttachments GROUP BY AID) n ON n.AID = a.AID " +
+                "WHERE s.EmployeeCode = @p0 AND a.AssignedBy = @p1 ORDER BY a.AID", code, assignedBy);
+        }
+
+        /// <summary>Takes the assignments " 5, 6" from the employee (an assignment left with no staff goes): the employee's code.</summary>
+        public string deleteAssignments(string aids, string code)
+        {
+            string error = CAPDb.Change(con =>
+            {
+                CAPDb.Exec(con, "DELETE FROM AssignmentStaff WHERE instr(@p0, ',' || AID || ',') > 0 AND EmployeeCode = @p1", IdList(aids), code);
+                CAPDb.Exec(con, "DELETE FROM Assignments WHERE AID NOT IN (SELECT AID FROM AssignmentStaff)");
+            });
+            return error == "" ? code : error;
+        }
+
+        /// <summary>Opens the closed and closes the open assignments " 5, 6," of the employee: the employee's code.</summary>
+        public string changeStatus(string aids, string code)
+        {
+            string error = CAPDb.Change(con => CAPDb.Exec(con, "UPDATE AssignmentStaff SET AStatus = CASE AStatus WHEN 'o' THEN 'c' ELSE 'o' END " +
+                "WHERE instr(@p0, ',' || AID || ',') > 0 AND EmployeeCode = @p1", IdList(aids), code));
+            return error == "" ? code : error;
+        }
+
+        /// <summary>Attachment: the files of an assignment.</summary>
+        public DataTable getAttachments(int aid)
+        {
+            return CAPDb.Table("SELECT Attachment FROM AssignmentAttachments WHERE AID = @p0", aid);
+        }
+
+        /// <summary>Attachment: the files of a response.</summary>
+        public DataTable getResponseAttachments(int responseId)
+        {
+            return CAPDb.Table("SELECT Attachment FROM ResponseAttachments WHERE ResponseId = @p0", responseId);
         }
     }
 }

@@ -1,6 +1,11 @@
 // Helpers that several pages of the Employee module call.
 var _allowEdit = false, _allowDelete = false, _allowNew = false, _allowPrint = false;
 
+// The pages' buttons run their scripts: the form posts back only through __doPostBack.
+$(function () {
+    $("form").on("submit", function (e) { e.preventDefault(); });
+});
+
 // The first commit holds no permission data: every signed-in user may edit, delete, add and print.
 function GetPermissions() {
     _allowEdit = _allowDelete = _allowNew = _allowPrint = true;

@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -87,6 +90,18 @@ public sealed class Browser
         using JsonDocument doc = JsonDocument.Parse(r.Content.ReadAsStringAsync().Result);
         Assert.Equal(JsonValueKind.Null, doc.RootElement.GetProperty("error").ValueKind);
         return doc.RootElement.GetProperty("value").Clone();
+    }
+
+    /// <summary>A click on a control that posts the page back (__doPostBack): the form's hidden fields with the event target.</summary>
+    public HttpResponseMessage PostBack(string path, string target)
+    {
+        string page = Get(path);
+        List<KeyValuePair<string, string>> fields = Regex.Matches(page, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]+\" value=\"([^\"]*)\"")
+            .Select(m => new KeyValuePair<string, string>(m.Groups[1].Value, WebUtility.HtmlDecode(m.Groups[2].Value)))
+            .Where(f => f.Key != "__EVENTTARGET" && f.Key != "__EVENTARGUMENT").ToList();
+        fields.Add(new KeyValuePair<string, string>("__EVENTTARGET", target));
+        fields.Add(new KeyValuePair<string, string>("__EVENTARGUMENT", ""));
+        return http.PostAsync(path, new FormUrlEncodedContent(fields)).Result;
     }
 
     public string CallText(string type, string method, params object[] args) => Call(type, method, args).GetString();

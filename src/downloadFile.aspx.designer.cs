@@ -1,0 +1,4 @@
+public partial class Employee_downloadFile
+{
+    protected global::System.Web.UI.WebControls.GridView GridView1;
+}
