@@ -28,8 +28,10 @@ public class AssignmentsTests
         string staff = b.CallText("Employee_Assignments", "showstaff", new[] { "3 " });
         Assert.Contains("title = 'E003'", staff);
         Assert.Contains("title = 'E004'", staff);
-        File.WriteAllText(Folder("tmpAttachments/syllabus.txt"), "unit one");
-        File.WriteAllText(Folder("tmpAttachments/marks.txt"), "all passed");
+        string name = "syllabus" + System.Guid.NewGuid().ToString("N") + ".txt";   // the folders outlive a test's database
+        foreach (string old in Directory.GetFiles(Folder("tmpAttachments"))) File.Delete(old);
+        File.WriteAllText(Folder("tmpAttachments/" + name), "unit one");
+        File.WriteAllText(Folder("tmpAttachments/marks" + name), "all passed");
         Assert.Equal("Assigned to 2 staff", b.CallText("Employee_Assignments", "saveAssignments", "Review the syllabus", new[] { "E003", "E004" }));
         Assert.Empty(Directory.GetFiles(Folder("tmpAttachments")));
         string details = Details("E003");
@@ -43,10 +45,10 @@ public class AssignmentsTests
         Assert.Contains("Open", Details("E003"));
 
         string list = b.Get("downloadFile.aspx?aid=" + aid);
-        Assert.Contains(">syllabus.txt_" + aid + "_", list);
+        Assert.Contains(">" + name + "_" + aid + "_", list);
         Assert.Contains("<td>8</td>", list);
-        string target = Regex.Match(list, "__doPostBack\\(&#39;([^&]+)&#39;,&#39;&#39;\\)\">syllabus").Groups[1].Value;
-        Assert.Equal("filename=syllabus.txt|unit one", Download(b.PostBack("downloadFile.aspx?aid=" + aid, target)));
+        string target = Regex.Match(list, "__doPostBack\\(&#39;([^&]+)&#39;,&#39;&#39;\\)\">" + name).Groups[1].Value;
+        Assert.Equal("filename=" + name + "|unit one", Download(b.PostBack("downloadFile.aspx?aid=" + aid, target)));
 
         Assert.Equal("E003", b.CallText("Employee_Assignments", "deleteAssignments", " " + aid + ",", "E003"));
         Assert.Contains("No Assignments for selected employee.", Details("E003"));
