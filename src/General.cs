@@ -173,4 +173,90 @@ public class General
             sb.Append("<li>" + HttpUtility.HtmlEncode(name) + "</li>");
         return sb.Append("</ol></div>").Append(AppendUtilityButtons(true, "$('#divReport').html('')")).ToString();
     }
+
+    /// <summary>The URL of the employee's photo (~/Employee/Photos/ID.jpg), a blank placeholder where there is none.</summary>
+    public string RetunEmployeePhotoPath(string empCode, string empId)
+    {
+        string photo = "Employee/Photos/" + empId + ".jpg";
+        return VirtualPathUtility.ToAbsolute(System.IO.File.Exists(HttpContext.Current.Server.MapPath("~/" + photo)) ? "~/" + photo : "~/Images/nophoto.gif");
+    }
+
+    /// <summary>A table of rows as HTML: the headings, then each row's columns.</summary>
+    static string HtmlTable(DataTable dt, string[] headings, string[] columns, string none)
+    {
+        if (dt.Rows.Count == 0)
+            return "<span class='style24'>" + none + "</span>";
+        StringBuilder sb = new StringBuilder("<table width='100%' cellpadding='2' cellspacing='0'><tr>");
+        foreach (string h in headings)
+            sb.Append("<td class='headcellBorder'>" + h + "</td>");
+        sb.Append("</tr>");
+        foreach (DataRow dr in dt.Rows)
+        {
+            sb.Append("<tr>");
+            foreach (string c in columns)
+                sb.Append("<td class='cellBorder'>" + HttpUtility.HtmlEncode(dr[c].ToString()) + "</td>");
+            sb.Append("</tr>");
+        }
+        return sb.Append("</table>").ToString();
+    }
+
+    /// <summary>The employee's leaves, as HTML.</summary>
+    public string ShowEmployeeLeaveHistory(int empId, bool allowPrint)
+    {
+        return HtmlTable(new NsCAPDAL.CAPEmpDAL().GetEmployeeLeaveHistory(empId), new[] { "Leave", "From", "To", "Days" },
+            new[] { "LName", "FromDate", "ToDate", "NoOfDays" }, "No leaves") + (allowPrint ? AppendUtilityButtons(true, "") : "");
+    }
+
+    /// <summary>The stored payslips (from … to "dd/MM/yyyy", "" = all) as HTML: a row a month with each head, gross, deductions and net.</summary>
+    public string ShowSalarySummary(int deptId, int desigId, string empCode, string from, string to, bool allowPrint)
+    {
+        DataSet ds = new NsCAPDAL.CAPEmpDAL().GetSalarySummary(deptId, desigId, empCode, from == "" ? "" : DateConversion(from), to == "" ? "" : DateConversion(to), 'A');
+        DataTable slips = ds.Tables[0], heads = ds.Tables[1];
+        DataTable rows = new DataTable();
+        rows.Columns.Add("Month");
+        string[] names = heads.DefaultView.ToTable(true, "HeadName", "type").Rows.Cast<DataRow>().Select(r => r["HeadName"].ToString()).ToArray();
+        foreach (string name in names) rows.Columns.Add(name);
+        rows.Columns.Add("Gross");
+        rows.Columns.Add("Deductions");
+        rows.Columns.Add("Net");
+        foreach (DataRow slip in slips.Rows)
+        {
+            DataRow r = rows.NewRow();
+            r["Month"] = GetMonthName(Convert.ToInt32(slip["PayslipMonth"]), true) + " " + slip["PayslipYear"];
+            double gross = 0, deducted = 0;
+            foreach (DataRow h in heads.Select("PayslipId=" + slip["PayslipId"]))
+            {
+                r[h["HeadName"].ToString()] = Money(h["Amount"]);
+                if (h["type"].ToString() == "E") gross += Convert.ToDouble(h["Amount"]); else deducted += Convert.ToDouble(h["Amount"]);
+            }
+            r["Gross"] = Money(gross);
+            r["Deductions"] = Money(deducted);
+            r["Net"] = Money(gross - deducted);
+            rows.Rows.Add(r);
+        }
+        string[] columns = rows.Columns.Cast<DataColumn>().Select(c => c.ColumnName).ToArray();
+        return HtmlTable(rows, columns, columns, "No payslips") + (allowPrint ? AppendUtilityButtons(true, "") : "");
+    }
+
+    /// <summary>The faculty member's results and feedback, as HTML.</summary>
+    public string ShowFacultyPerformance(int empId, bool allowPrint)
+    {
+        return HtmlTable(new NsCAPDAL.CAPEmpDAL().GetFacultyPerformance(empId), new[] { "Academic Year", "Subject", "Pass %", "Feedback" },
+            new[] { "AcademicYear", "Subject", "PassPercentage", "FeedbackScore" }, "No performance records") + (allowPrint ? AppendUtilityButtons(true, "") : "");
+    }
+
+    /// <summary>Sums periods written years.months (3.08 is 3 years 8 months), carrying months at 12:
+    /// "" for none, else years.months that decimal.Parse reads back.</summary>
+    public static string CalculateYearsAndMonths(decimal[] periods)
+    {
+        int years = 0, months = 0;
+        foreach (decimal p in periods)
+        {
+            years += (int)decimal.Truncate(p);
+            months += (int)decimal.Round((p - decimal.Truncate(p)) * 100);
+        }
+        years += months / 12;
+        months %= 12;
+        return years == 0 && months == 0 ? "" : years + "." + months.ToString("00");
+    }
 }

@@ -23,7 +23,11 @@ CREATE TABLE Employees (
     RelaxDays INTEGER NOT NULL DEFAULT 0,   -- the employee's number of leave days
     DeviceId TEXT,                          -- the employee's user id on the attendance device
     DOB TEXT, DOJ TEXT,                     -- yyyy-MM-dd
-    FatherName TEXT, PAN TEXT, AccountNo TEXT
+    FatherName TEXT, PAN TEXT, AccountNo TEXT,
+    Gender TEXT, ShortName TEXT, CorrespondenceAddress TEXT, MartialStatus TEXT, DOM TEXT,
+    LandLinePhone TEXT, CellPhone TEXT, BankName TEXT, IFSCCode TEXT, RTGSNO TEXT, PFNo TEXT,
+    Adharcardno TEXT, EMailID TEXT, sscboard TEXT, sscyop TEXT, sscpercent REAL,
+    interboard TEXT, interyop TEXT, interpercent REAL
 );
 
 CREATE TABLE LeaveTypes (
@@ -176,3 +180,59 @@ CREATE TABLE ResponseAttachments (
     ResponseId INTEGER NOT NULL,
     Attachment TEXT NOT NULL
 );
+
+UPDATE Employees SET Gender = 'M', ShortName = 'BK', CorrespondenceAddress = '12 College Road, Chennai', MartialStatus = 'Y',
+    DOM = '2003-02-14', LandLinePhone = '044-2345678', CellPhone = '9840012345', BankName = 'State Bank', IFSCCode = 'SBIN0001234',
+    RTGSNO = 'RT1002', PFNo = 'PF1002', Adharcardno = '1234 5678 9012', EMailID = 'bala@example.edu', sscboard = 'State Board',
+    sscyop = '1991', sscpercent = 82.5, interboard = 'State Board', interyop = '1993', interpercent = 78
+WHERE EmployeeId = 2;
+
+-- An employee's qualifications: D the degree, P post-graduation, O other.
+CREATE TABLE EmployeeQualifications (
+    EmployeeId INTEGER NOT NULL REFERENCES Employees(EmployeeId),
+    Level TEXT NOT NULL,
+    SlNo INTEGER NOT NULL,
+    Qualification TEXT NOT NULL, Specialisation TEXT, YOP TEXT, Percentage REAL, Grade TEXT
+);
+
+CREATE TABLE EmployeeExperience (
+    EmployeeId INTEGER NOT NULL REFERENCES Employees(EmployeeId),
+    serialno INTEGER NOT NULL,
+    remarks TEXT, designation TEXT, periodfrom TEXT, periodto TEXT,
+    teachingexperience REAL, researchexperience REAL,   -- years.months: 3.08 is 3 years 8 months
+    salary TEXT, payscale TEXT
+);
+
+CREATE TABLE EmployeeService (
+    EmployeeId INTEGER PRIMARY KEY REFERENCES Employees(EmployeeId),
+    Religion TEXT, Category TEXT, Appointment TEXT, AppointmentType TEXT, FacultyType TEXT, Payscale TEXT, SalaryMode TEXT
+);
+
+CREATE TABLE EmployeeFamily (
+    EmployeeId INTEGER NOT NULL REFERENCES Employees(EmployeeId),
+    serialno INTEGER NOT NULL,
+    membername TEXT, relationname TEXT, age INTEGER, aadhar TEXT, dob TEXT, insurancename TEXT, insuranceno TEXT
+);
+
+CREATE TABLE FacultyPerformance (
+    EmployeeId INTEGER NOT NULL REFERENCES Employees(EmployeeId),
+    AcademicYear TEXT NOT NULL, Subject TEXT NOT NULL, PassPercentage REAL, FeedbackScore REAL
+);
+
+-- Books the library has issued (the library is another module).
+CREATE TABLE LibraryIssues (
+    EmployeeCode TEXT NOT NULL,
+    accno TEXT NOT NULL, title TEXT, authorname TEXT, issuedate TEXT, duedate TEXT
+);
+
+INSERT INTO EmployeeQualifications VALUES
+    (2, 'D', 1, 'B.E.', 'Computer Science', '1997', 74.5, 'First'),
+    (2, 'P', 1, 'M.E.', 'Software Engineering', '1999', 81, 'Distinction'),
+    (2, 'O', 1, 'Ph.D.', 'Data Mining', '2008', NULL, 'Awarded');
+INSERT INTO EmployeeExperience VALUES
+    (2, 1, 'City Engineering College', 'Lecturer', '1999-07-01', '2003-03-31', 3.08, 1.05, '12000', '8000-13500'),
+    (2, 2, 'State Polytechnic', 'Senior Lecturer', '2003-04-01', '2005-06-30', 2.06, 0.09, '18000', '10000-15200');
+INSERT INTO EmployeeService VALUES (2, 'Hindu', 'OC', 'Regular', 'Direct', 'Permanent', '37400-67000', 'Bank');
+INSERT INTO EmployeeFamily VALUES (2, 1, 'Lakshmi', 'Spouse', 45, '2345 6789 0123', '1980-05-06', 'LIC', 'LIC778899');
+INSERT INTO FacultyPerformance VALUES (2, '2025-26', 'Data Structures', 92.5, 4.4);
+INSERT INTO LibraryIssues VALUES ('E002', 'ACC1021', 'Introduction to Algorithms', 'Cormen', '2026-11-20', '2026-12-20');

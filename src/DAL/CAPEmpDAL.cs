@@ -298,5 +298,43 @@ namespace NsCAPDAL
         {
             return CAPDb.Table("SELECT CName, strftime('%d/%m/%Y', DOS) AS DOS, OriginalZerox FROM EmployeeCertificates JOIN Certificates USING (CId) WHERE EmployeeId = @p0 ORDER BY CId", empId);
         }
+
+        /// <summary>An employee's profile, seven tables: the employee, the degree, PG and other qualifications,
+        /// experience, service details, family.</summary>
+        public DataSet GetEmployeeDetails(string code)
+        {
+            const string emp = "(SELECT EmployeeId FROM Employees WHERE EmployeeCode = @p0)";
+            return CAPDb.Set("SELECT e.EmployeeId AS employeeid, EmployeeName, Designation, DepartmentName, Gender, ShortName, strftime('%d/%m/%Y', DOB) AS DOB, " +
+                "strftime('%d/%m/%Y', DOJ) AS DOJ, CorrespondenceAddress, MartialStatus, strftime('%d/%m/%Y', DOM) AS DOM, LandLinePhone, CellPhone, AccountNo, BankName, " +
+                "IFSCCode, RTGSNO, PFNo, PAN, Adharcardno, EMailID, sscboard, sscyop, sscpercent, interboard, interyop, interpercent FROM Employees e " +
+                "JOIN Designations g ON g.DesignationId = e.DesignationId JOIN Departments d ON d.DepartmentId = e.DepartmentId WHERE e.EmployeeCode = @p0; " +
+                "SELECT Qualification AS DegreeQualification, Specialisation AS Branch, YOP, Percentage FROM EmployeeQualifications WHERE EmployeeId = " + emp + " AND Level = 'D' ORDER BY SlNo; " +
+                "SELECT SlNo, Qualification, Specialisation, YOP, Percentage, Grade FROM EmployeeQualifications WHERE EmployeeId = " + emp + " AND Level = 'P' ORDER BY SlNo; " +
+                "SELECT SlNo, Qualification, Specialisation, YOP, Percentage, Grade FROM EmployeeQualifications WHERE EmployeeId = " + emp + " AND Level = 'O' ORDER BY SlNo; " +
+                "SELECT serialno, remarks, designation, strftime('%d/%m/%Y', periodfrom) AS periodfrom, strftime('%d/%m/%Y', periodto) AS periodto, teachingexperience, " +
+                "researchexperience, salary, payscale FROM EmployeeExperience WHERE EmployeeId = " + emp + " ORDER BY serialno; " +
+                "SELECT Religion, Category, Appointment, AppointmentType, FacultyType, Payscale, SalaryMode FROM EmployeeService WHERE EmployeeId = " + emp + "; " +
+                "SELECT serialno, membername, relationname, age, aadhar, strftime('%d/%m/%Y', dob) AS dob, insurancename, insuranceno FROM EmployeeFamily WHERE EmployeeId = " + emp + " ORDER BY serialno", code);
+        }
+
+        /// <summary>The library's books issued to the employee: Tables[1] accno, title, authorname, issuedate, duedate.</summary>
+        public DataSet GetStaffBookIssues(string code)
+        {
+            return CAPDb.Set("SELECT EmployeeId, EmployeeName FROM Employees WHERE EmployeeCode = @p0; " +
+                "SELECT accno, title, authorname, strftime('%d/%m/%Y', issuedate) AS issuedate, strftime('%d/%m/%Y', duedate) AS duedate FROM LibraryIssues WHERE EmployeeCode = @p0 ORDER BY issuedate", code);
+        }
+
+        /// <summary>LName, FromDate, ToDate (dd/MM/yyyy), NoOfDays of all the employee's leaves.</summary>
+        public DataTable GetEmployeeLeaveHistory(int empId)
+        {
+            return CAPDb.Table("SELECT IFNULL(LName, '-') AS LName, strftime('%d/%m/%Y', FromDate) AS FromDate, strftime('%d/%m/%Y', ToDate) AS ToDate, NoOfDays " +
+                "FROM StaffLeaves s LEFT JOIN LeaveTypes t ON t.LId = s.LeaveId WHERE EmployeeId = @p0 ORDER BY s.FromDate", empId);
+        }
+
+        /// <summary>AcademicYear, Subject, PassPercentage, FeedbackScore of a faculty member.</summary>
+        public DataTable GetFacultyPerformance(int empId)
+        {
+            return CAPDb.Table("SELECT AcademicYear, Subject, PassPercentage, FeedbackScore FROM FacultyPerformance WHERE EmployeeId = @p0 ORDER BY AcademicYear", empId);
+        }
     }
 }
