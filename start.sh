@@ -4,7 +4,7 @@
 # when src/bin is missing, and makes the data folders. Stops both on Ctrl+C or TERM.
 set -euo pipefail
 here=$(cd "$(dirname "$0")" && pwd)
-export PORT=${PORT:-8080} CAP_DB=${CAP_DB:-$here/src/App_Data/cap.db} MONO_IOMAP=all
+export PORT=${PORT:-8080} CAP_DB=${CAP_DB:-$here/src/App_Data/cap.db} MONO_IOMAP=all PATH=$PATH:/usr/sbin
 [ -d "$here/src/node_modules" ] || (cd "$here/src" && npm install --no-audit --no-fund --silent)
 [ -f "$here/src/bin/CAPEmployee.dll" ] || dotnet build "$here/src/CAPEmployee.csproj" -nologo -v q
 mkdir -p "$here/src/tmpAttachments" "$here/src/Employee/Assignments" "$here/src/Employee/Responses"
