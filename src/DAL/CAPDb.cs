@@ -105,13 +105,6 @@ namespace NsCAPDAL
             return Set(sql, args).Tables[0];
         }
 
-        internal static object Scalar(string sql, params object[] args)
-        {
-            using (SqliteConnection con = Open())
-            using (SqliteCommand cmd = Command(con, sql, args))
-                return cmd.ExecuteScalar();
-        }
-
         /// <summary>Runs statements in one transaction: "" when done, else the reason. A name that
         /// exists answers "2627" and a row still in use "547", as the pages expect.</summary>
         internal static string Change(Action<SqliteConnection> work)
