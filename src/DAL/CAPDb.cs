@@ -149,6 +149,12 @@ namespace NsCAPDAL
             return DateTime.ParseExact(date.Trim(), "dd-MMM-yyyy", System.Globalization.CultureInfo.InvariantCulture);
         }
 
+        /// <summary>A stored "yyyy-MM-dd" → "dd-MMM-yyyy", the form ParseDate reads.</summary>
+        internal static string ShowDate(object iso)
+        {
+            return DateTime.Parse(iso.ToString(), System.Globalization.CultureInfo.InvariantCulture).ToString("dd-MMM-yyyy", System.Globalization.CultureInfo.InvariantCulture);
+        }
+
         /// <summary>Stored dates are text "yyyy-MM-dd".</summary>
         internal static string Iso(DateTime date)
         {

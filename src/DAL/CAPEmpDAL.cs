@@ -60,7 +60,7 @@ namespace NsCAPDAL
         {
             DataTable dt = CAPDb.Table("SELECT WorkedDate, UsedBy IS NOT NULL AS isused FROM CompensationLeaves WHERE EmployeeId = @p0 ORDER BY WorkedDate", empId);
             foreach (DataRow dr in dt.Rows)
-                dr["WorkedDate"] = DateTime.Parse(dr["WorkedDate"].ToString(), CultureInfo.InvariantCulture).ToString("dd-MMM-yyyy", CultureInfo.InvariantCulture);
+                dr["WorkedDate"] = CAPDb.ShowDate(dr["WorkedDate"]);
             return dt;
         }
 
@@ -262,7 +262,7 @@ namespace NsCAPDAL
             ToDates(ds.Tables[2], "LeaveFrom", "LeaveTo");
             foreach (DataRow dr in ds.Tables[2].Rows)
                 foreach (string c in new[] { "BTime", "ETime" })
-                    dr[c] = DateTime.Parse(dr[c].ToString(), CultureInfo.InvariantCulture).ToString("dd-MMM-yyyy", CultureInfo.InvariantCulture);
+                    dr[c] = CAPDb.ShowDate(dr[c]);
             return ds;
         }
 
