@@ -44,7 +44,7 @@ function _showAssign()
    $('#result1').html('');
    $('#spanError').html("&nbsp;");
    var _flag = false;
-   $('#tblResults input[type=checkbox]').each (function()
+   $('#tblStaff input[type=checkbox]').each (function()
    {
       if (this.checked)
       {
@@ -63,7 +63,7 @@ function _showAssign()
   }
   else
   {
-      employees = $('#tblResults input:checked').map(function()
+      employees = $('#tblStaff input:checked').map(function()
      {
         return $(this).attr('id');
      }).get();
@@ -178,6 +178,11 @@ function _Assign()
         { return $(this).attr('title');
       }).get();
      ecode = emplist.toString();
+     if (emplist.length == 0)
+     {
+       $('#spanError').html("Please select atleast one employee from the list..!");
+       return;
+     }
      
      $("#imgWait4").show();
      Ajax.Utility.Async = true;
@@ -194,7 +199,7 @@ function _Assign_CallBack(res)
      $("#imgWait4").hide();
      $("#btnSave1").hide();
      $("#btnSave4").hide();
-     $('#<%=txtAssignment.ClientID%>').attr("value",    "" );
+     $('#<%=txtAssignment.ClientID%>').val("");
 }
 
 function deleteAssignment()
@@ -365,10 +370,10 @@ function _closePopup()
    </tr>
    <tr>
         <td colspan="2" > 
-            <input type="button" id="btnSave1" class="buttonStyle" value="Assign" />
-                <input type="button" id="btnSave4" value="Save" class="buttonStyle" />
-                 <input type="button" id="btnSave3" value="Show Staff" class="buttonStyle" />
-<input type="button" id="btnCancel4" value="Cancel" class="buttonStyle" />
+            <input type="button" id="btnSave1" class="buttonStyle" value="Assign" onclick="_Assign()" />
+                <input type="button" id="btnSave4" value="Save" class="buttonStyle" onclick="_showAssign()" />
+                 <input type="button" id="btnSave3" value="Show Staff" class="buttonStyle" onclick="_showStaff()" />
+<input type="button" id="btnCancel4" value="Cancel" class="buttonStyle" onclick="saveassignment()" />
            </td>
     </tr>
     <tr>

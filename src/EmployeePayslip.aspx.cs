@@ -178,6 +178,8 @@ public partial class Employee_EmployeePayslip : System.Web.UI.Page
                             {
                                 _dblAbsentDays += 0.5;
                                 _dblPresentDays += 0.5;
+                                _fromDate = _fromDate.AddDays(1);
+                                continue;
                             }
                         }
 
@@ -209,7 +211,10 @@ public partial class Employee_EmployeePayslip : System.Web.UI.Page
                     {
                         _compLeave = Convert.ToDouble(_employeeRelax[0]["RelaxDays"].ToString());
                         if (_compLeave > _dblAbsentDays)
+                        {
+                            _dblPresentDays += _dblAbsentDays;
                             _dblAbsentDays = 0;
+                        }
                         else
                         {
                             _dblAbsentDays -= _compLeave;

@@ -84,7 +84,8 @@ public class General
 
     /// <summary>Computes each chosen employee's payslip of the month from their salary heads (percent heads
     /// of BASIC), stores it in place of an earlier one and returns the payslips' HTML. empId "-1", "0" or ""
-    /// means every employee of the department ("0" = all) and type ("A" = all).</summary>
+    /// means every employee of the department ("0" = all) and type ("A" = all). With no department name
+    /// (My Payslip) it shows the payslip stored for the month and stores nothing.</summary>
     public string GenerateStaffPayslip(int year, int month, string deptId, string deptName, string empId, bool allowPrint, string empType)
     {
         int emp;
@@ -95,27 +96,36 @@ public class General
         int count = 0;
         foreach (DataRow dr in ds.Tables[0].Rows)
         {
-            DataRow[] rows = ds.Tables[1].Select("EmployeeId=" + dr["EmployeeId"]);
-            DataRow[] basic = rows.Where(r => r["HeadName"].ToString() == "BASIC").ToArray();
-            double basicAmount = basic.Length > 0 ? Convert.ToDouble(basic[0]["Amount"]) : 0;
-            DataTable heads = new DataTable();
-            heads.Columns.Add("HeadId", typeof(long));
-            heads.Columns.Add("HeadName", typeof(string));
-            heads.Columns.Add("HeadType", typeof(string));
-            heads.Columns.Add("Amount", typeof(double));
-            foreach (DataRow h in rows)
+            DataTable heads;
+            if (deptName == "")
+                heads = dal.GetPayslip(Convert.ToInt32(dr["EmployeeId"]), year, month);
+            else
             {
-                double amount = h["Type"].ToString() == "P" ? Math.Round(basicAmount * Convert.ToDouble(h["Percent"]) / 100, 2) : Convert.ToDouble(h["Amount"]);
-                if (amount != 0)
-                    heads.Rows.Add(h["HeadId"], h["HeadName"], h["HeadType"], amount);
+                DataRow[] rows = ds.Tables[1].Select("EmployeeId=" + dr["EmployeeId"]);
+                DataRow[] basic = rows.Where(r => r["HeadName"].ToString() == "BASIC").ToArray();
+                double basicAmount = basic.Length > 0 ? Convert.ToDouble(basic[0]["Amount"]) : 0;
+                heads = new DataTable();
+                heads.Columns.Add("HeadId", typeof(long));
+                heads.Columns.Add("HeadName", typeof(string));
+                heads.Columns.Add("HeadType", typeof(string));
+                heads.Columns.Add("Amount", typeof(double));
+                foreach (DataRow h in rows)
+                {
+                    double amount = h["Type"].ToString() == "P" ? Math.Round(basicAmount * Convert.ToDouble(h["Percent"]) / 100, 2) : Convert.ToDouble(h["Amount"]);
+                    if (amount != 0)
+                        heads.Rows.Add(h["HeadId"], h["HeadName"], h["HeadType"], amount);
+                }
+                if (heads.Rows.Count > 0)
+                {
+                    string saved = dal.SavePayslip(Convert.ToInt32(dr["EmployeeId"]), year, month, heads);
+                    if (saved != "")
+                        return "<span class='style24'>" + saved + "</span>";
+                }
             }
             if (heads.Rows.Count == 0)
                 continue;
-            string saved = dal.SavePayslip(Convert.ToInt32(dr["EmployeeId"]), year, month, heads);
-            if (saved != "")
-                return "<span class='style24'>" + saved + "</span>";
             DataRow[] earnings = heads.Select("HeadType='E'"), deductions = heads.Select("HeadType='D'");
-            double gross = earnings.Sum(r => (double)r["Amount"]), deducted = deductions.Sum(r => (double)r["Amount"]);
+            double gross = earnings.Sum(r => Convert.ToDouble(r["Amount"])), deducted = deductions.Sum(r => Convert.ToDouble(r["Amount"]));
             sb.Append("<div style='page-break-after:always'><table width='95%' cellpadding='3' cellspacing='0' class='reportTable payslip'>");
             sb.Append("<tr><td colspan='4'>" + ReportHead("PAYSLIP FOR THE MONTH OF " + GetMonthName(month, false).ToUpperInvariant() + " " + year) + "</td></tr>");
             sb.Append("<tr><td>Emp.Code</td><td>" + dr["EmployeeCode"] + "</td><td>Emp.Name</td><td>" + HttpUtility.HtmlEncode(dr["EmployeeName"].ToString()) + "</td></tr>");
@@ -132,7 +142,7 @@ public class General
             count++;
         }
         if (count == 0)
-            return "<span class='style24'>No salary details for the selected employees</span>";
+            return "<span class='style24'>" + (deptName == "" ? "No payslip has been generated for " + GetMonthName(month, false) + " " + year : "No salary details for the selected employees") + "</span>";
         return sb.Append("</div>").Append(AppendUtilityButtons(allowPrint, "")).ToString();
     }
 

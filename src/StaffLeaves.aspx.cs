@@ -19,9 +19,14 @@ public class StaffLeaves : System.Web.UI.Page
 
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (Request.QueryString["download"] != null)
+        {
+            DownloadLeaves(Request.QueryString["download"]);
+        }
         if (!IsPostBack)
         {
             Ajax.Utility.RegisterTypeForAjax(typeof(StaffLeaves));
+            Ajax.Utility.RegisterTypeForAjax(typeof(Employee_LeavesMaster));
             // fill monts
             List<string> Months = General.MonthsList();
 
@@ -49,6 +54,26 @@ public class StaffLeaves : System.Web.UI.Page
                 General.SetStaffDepartment(ddlDept);
             } 
         }
+    }
+
+    // The staff leaves of a department (0 = all) in a month (0 = every month) of a year as an Excel download;
+    // the template is its header row alone.
+    private void DownloadLeaves(string kind)
+    {
+        StringBuilder sb = new StringBuilder("<table border='1'><tr><th>Emp.Code</th><th>Emp.Name</th><th>Leave Type</th><th>From Date</th><th>To Date</th><th>No.Of Days</th><th>Half Day</th></tr>");
+        if (kind == "data")
+        {
+            objEmp = new CAPEmpDAL();
+            foreach (DataRow dr in objEmp.GetStaffLeaves(Convert.ToInt32(Request.QueryString["dept"]), Convert.ToInt32(Request.QueryString["month"]), Convert.ToInt32(Request.QueryString["year"])).Rows)
+            {
+                sb.Append("<tr><td>" + dr["EmployeeCode"] + "</td><td>" + HttpUtility.HtmlEncode(dr["EmployeeName"].ToString()) + "</td><td>" + HttpUtility.HtmlEncode(dr["LName"].ToString()) + "</td><td>" + dr["FromDate"] + "</td><td>" + dr["ToDate"] + "</td><td>" + dr["NoOfDays"] + "</td><td>" + dr["HalfDayOn"] + "</td></tr>");
+            }
+        }
+        Response.Clear();
+        Response.ContentType = "application/vnd.ms-excel";
+        Response.AddHeader("Content-Disposition", "attachment; filename=" + (kind == "data" ? "StaffLeaves" : "StaffLeavesTemplate") + ".xls");
+        Response.Write(sb.Append("</table>").ToString());
+        Response.End();
     }
 
     [Ajax.AjaxMethod]

@@ -98,7 +98,7 @@ public partial class Employee_rpttotalsalary : System.Web.UI.Page
                 double[] dEarnings = new double[drEarnings.Length];
                 double[] dDeductions = new double[drDeductions.Length];
 
-                DataRow[] drPayslipMonth = dtStaff.Select("EmpCode='" + dr["EmpCode"].ToString().Replace("'", "''") + "'", "PayslipMonth");
+                DataRow[] drPayslipMonth = dtStaff.Select("EmpCode='" + dr["EmpCode"].ToString().Replace("'", "''") + "'", "PayslipYear, PayslipMonth");
                 int iMonth = 0;
                 double dAmount = 0;
                 int iIndex = 0;

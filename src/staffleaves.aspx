@@ -102,6 +102,9 @@
     </table>
     <div id="divLeaves"></div>
 <script type="text/javascript">
+    var ddlDept = "#<%= ddlDept.ClientID %>";
+    $("#ddldepartment").html($(ddlDept).html()).val($(ddlDept).val());
+    setDepartmentDropDownStatus("ddldepartment");
     $(function () { $(".datePicker").datepicker(); });
     $(document).on("click", ".litabs", function () {
         var panel = $(this).text().indexOf("Filter") == 0 ? "#leftMenuBrowseTab" : "#leftMenuLeaveTypeTab";
@@ -109,13 +112,42 @@
         $(panel).toggle();
     });
     function FillLeaveTypes() {
-        Ajax.StaffLeaves.LoadLeaveTypes(function (res) { $("#divLeaveTypes").html(res.value); GetStaffLeaves(); }, OnFailure);
+        Ajax.StaffLeaves.LoadLeaveTypes(function (res) {
+            $("#divLeaveTypes").html(res.value);
+            $("#spanleavetypescount").html($("#ddlLeaveType option").length);
+            GetStaffLeaves();
+        }, OnFailure);
+    }
+    function OnSaveClick() {
+        var name = $.trim($("#txtleavename").val()), shortName = $.trim($("#txtleaveShortname").val());
+        if (name == "" || shortName == "")
+            return $("#leaveCount").html("Enter the leave and its short name").show();
+        Ajax.Employee_LeavesMaster.SaveLeaveTypes(0, name, shortName, "0", "P", "N", "N", "N", function (res) {
+            if (res.value == "") {
+                OnResetClick();
+                $("#leaveCount").html("Saved successfully").show();
+                FillLeaveTypes();
+            }
+            else
+                $("#leaveCount").html(res.value == "2627" ? "Leave already exists." : res.value).show();
+        }, OnFailure);
+    }
+    function OnResetClick() {
+        $("#txtleavename, #txtleaveShortname").val("");
+        $("#leaveCount").html("").hide();
+    }
+    function OnTemplateDownloadClick() {
+        window.location = "staffleaves.aspx?download=template";
+    }
+    function OnDataDownloadClick(deptId, month, year) {
+        window.location = "staffleaves.aspx?download=data&dept=" + deptId + "&month=" + month + "&year=" + year;
     }
     function FillDesignations() {
         Ajax.StaffLeaves.LoadDesignations($("#ddlDesigType").val(), function (res) { $("#divDesignations").html(res.value); FillEmployees(); }, OnFailure);
     }
     function FillEmployees() {
-        Ajax.StaffLeaves.LoadEmployees($("#ddlDesignations").val() || 0, $("#<%= ddlDept.ClientID %>").val(), function (res) {
+        $("#ddldepartment").val($(ddlDept).val());
+        Ajax.StaffLeaves.LoadEmployees($("#ddlDesignations").val() || 0, $(ddlDept).val(), function (res) {
             $("#divEmployees").html(res.value);
             GetStaffLeaves();
         }, OnFailure);
@@ -124,11 +156,23 @@
         OnNewLeaveClick();
         GetStaffLeaves();
     }
+    // The Filter's department chooses the employees; its month keeps the leaves that fall in that month.
     function GetStaffLeaves() {
-        var leaveId = $("#ddlLeaveType").val(), empId = $("#ddlEmployees").val();
+        if ($("#ddldepartment").val() != $(ddlDept).val()) {
+            $(ddlDept).val($("#ddldepartment").val());
+            return FillEmployees();
+        }
+        var leaveId = $("#ddlLeaveType").val(), empId = $("#ddlEmployees").val(), month = +$("#ddlmonthfilter").val();
         if (!leaveId || !empId)
             return $("#divLeaves").html("");
-        Ajax.StaffLeaves.GetExistingLeaves(leaveId, empId, $("#ddlYear").val(), _allowEdit, _allowDelete, function (res) { $("#divLeaves").html(res.value); }, OnFailure);
+        Ajax.StaffLeaves.GetExistingLeaves(leaveId, empId, $("#ddlYear").val(), _allowEdit, _allowDelete, function (res) {
+            $("#divLeaves").html(res.value);
+            if (month)
+                $("#TblEmpLeaves tr.gvItemStyleNew").filter(function () {
+                    var cells = $(this).children("td"), from = cells.eq(1).text().split("/"), to = cells.eq(2).text().split("/");
+                    return from.length == 3 && +from[1] != month && +to[1] != month;
+                }).remove();
+        }, OnFailure);
     }
     function OnNewLeaveClick() {
         $("#hfSlno").val("0");

@@ -199,7 +199,7 @@ CREATE TABLE EmployeeExperience (
     EmployeeId INTEGER NOT NULL REFERENCES Employees(EmployeeId),
     serialno INTEGER NOT NULL,
     remarks TEXT, designation TEXT, periodfrom TEXT, periodto TEXT,
-    teachingexperience REAL, researchexperience REAL,   -- years.months: 3.08 is 3 years 8 months
+    teachingexperience TEXT, researchexperience TEXT,   -- years.months as written: 3.08 is 3 years 8 months, 2.10 is 2 years 10 months
     salary TEXT, payscale TEXT
 );
 
@@ -230,8 +230,8 @@ INSERT INTO EmployeeQualifications VALUES
     (2, 'P', 1, 'M.E.', 'Software Engineering', '1999', 81, 'Distinction'),
     (2, 'O', 1, 'Ph.D.', 'Data Mining', '2008', NULL, 'Awarded');
 INSERT INTO EmployeeExperience VALUES
-    (2, 1, 'City Engineering College', 'Lecturer', '1999-07-01', '2003-03-31', 3.08, 1.05, '12000', '8000-13500'),
-    (2, 2, 'State Polytechnic', 'Senior Lecturer', '2003-04-01', '2005-06-30', 2.06, 0.09, '18000', '10000-15200');
+    (2, 1, 'City Engineering College', 'Lecturer', '1999-07-01', '2003-03-31', '3.08', '1.05', '12000', '8000-13500'),
+    (2, 2, 'State Polytechnic', 'Senior Lecturer', '2003-04-01', '2005-06-30', '2.06', '0.09', '18000', '10000-15200');
 INSERT INTO EmployeeService VALUES (2, 'Hindu', 'OC', 'Regular', 'Direct', 'Permanent', '37400-67000', 'Bank');
 INSERT INTO EmployeeFamily VALUES (2, 1, 'Lakshmi', 'Spouse', 45, '2345 6789 0123', '1980-05-06', 'LIC', 'LIC778899');
 INSERT INTO FacultyPerformance VALUES (2, '2025-26', 'Data Structures', 92.5, 4.4);

@@ -35,10 +35,11 @@ namespace NsCAPDAL
             return CAPDb.Table("SELECT DesignationId, Designation, DesignationType, Hierarchy, spancontrol FROM Designations WHERE @p0 = 0 OR DesignationId = @p0 ORDER BY Hierarchy, Designation", desigId);
         }
 
-        /// <summary>flag 'I' inserts, 'U' updates designation id.</summary>
+        /// <summary>flag 'I' inserts, 'U' updates designation id. A name that exists answers "2627" on an insert
+        /// and "2601" on an update, the codes that the page checks.</summary>
         public string InsertUpdateDesignation(char flag, int desigId, string designation, char desigType, int hierarchy, char spancontrol)
         {
-            return CAPDb.Change(con =>
+            string result = CAPDb.Change(con =>
             {
                 if (flag == 'I')
                     CAPDb.Exec(con, "INSERT INTO Designations (Designation, DesignationType, Hierarchy, spancontrol) VALUES (@p0, @p1, @p2, @p3)",
@@ -47,6 +48,7 @@ namespace NsCAPDAL
                     CAPDb.Exec(con, "UPDATE Designations SET Designation = @p0, DesignationType = @p1, Hierarchy = @p2, spancontrol = @p3 WHERE DesignationId = @p4",
                         designation, desigType.ToString(), hierarchy, spancontrol.ToString(), desigId);
             });
+            return flag == 'U' && result == "2627" ? "2601" : result;
         }
 
         public string DeleteDesignation(int desigId)

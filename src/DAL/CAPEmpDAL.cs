@@ -81,7 +81,7 @@ namespace NsCAPDAL
         public DataTable GetEmployeeLeaves(int empId, int leaveId, ref double total, ref double used, int year)
         {
             DataSet ds = CAPDb.Set("SELECT Slno, strftime('%d/%m/%Y', FromDate) AS FromDate, strftime('%d/%m/%Y', ToDate) AS ToDate, NoOfDays, HalfDayOn AS isHalfDay " +
-                "FROM StaffLeaves WHERE EmployeeId = @p0 AND LeaveId = @p1 AND substr(FromDate, 1, 4) = @p2 ORDER BY FromDate; " +
+                "FROM StaffLeaves WHERE EmployeeId = @p0 AND LeaveId = @p1 AND substr(FromDate, 1, 4) = @p2 ORDER BY StaffLeaves.FromDate; " +
                 "SELECT RelaxDays, (SELECT COUNT(*) FROM CompensationLeaves c WHERE c.EmployeeId = e.EmployeeId AND UsedBy IS NULL) AS Unused FROM Employees e WHERE EmployeeId = @p0",
                 empId, leaveId, year.ToString());
             DataTable dt = ds.Tables[0];
@@ -100,11 +100,21 @@ namespace NsCAPDAL
         public DataTable GetEmployeeLeaves(int empId, ref int total, ref int used)
         {
             DataSet ds = CAPDb.Set("SELECT Slno AS LeaveId, strftime('%d/%m/%Y', FromDate) AS FromDate, strftime('%d/%m/%Y', ToDate) AS ToDate, NoOfDays " +
-                "FROM StaffLeaves WHERE EmployeeId = @p0 ORDER BY FromDate; SELECT RelaxDays FROM Employees WHERE EmployeeId = @p0", empId);
+                "FROM StaffLeaves WHERE EmployeeId = @p0 ORDER BY StaffLeaves.FromDate; SELECT RelaxDays FROM Employees WHERE EmployeeId = @p0", empId);
             DataTable dt = ds.Tables[0];
             total = ds.Tables[1].Rows.Count == 0 ? 0 : Convert.ToInt32(ds.Tables[1].Rows[0]["RelaxDays"]);
             used = Convert.ToInt32(dt.AsEnumerable().Sum(r => Convert.ToDouble(r["NoOfDays"])));
             return dt;
+        }
+
+        /// <summary>The staff leaves of a department (0 = all) in a month (0 = every month) of a year: EmployeeCode,
+        /// EmployeeName, LName, FromDate, ToDate (dd/MM/yyyy), NoOfDays, HalfDayOn.</summary>
+        public DataTable GetStaffLeaves(int deptId, int month, int year)
+        {
+            DateTime first = new DateTime(year, month == 0 ? 1 : month, 1), last = month == 0 ? new DateTime(year, 12, 31) : first.AddMonths(1).AddDays(-1);
+            return CAPDb.Table("SELECT EmployeeCode, EmployeeName, IFNULL(LName, '-') AS LName, strftime('%d/%m/%Y', FromDate) AS FromDate, strftime('%d/%m/%Y', ToDate) AS ToDate, " +
+                "NoOfDays, HalfDayOn FROM StaffLeaves s JOIN Employees e ON e.EmployeeId = s.EmployeeId LEFT JOIN LeaveTypes t ON t.LId = s.LeaveId " +
+                "WHERE (@p0 = 0 OR e.DepartmentId = @p0) AND s.FromDate <= @p2 AND s.ToDate >= @p1 ORDER BY EmployeeCode, s.FromDate", deptId, CAPDb.Iso(first), CAPDb.Iso(last));
         }
 
         const int CompensationLeaveId = 1000;
@@ -223,6 +233,13 @@ namespace NsCAPDAL
                 foreach (DataRow dr in heads.Rows)
                     CAPDb.Exec(con, "INSERT INTO PayslipHeads (PayslipId, HeadId, HeadName, HeadType, Amount) VALUES (@p0, @p1, @p2, @p3, @p4)", id, dr["HeadId"], dr["HeadName"], dr["HeadType"], dr["Amount"]);
             });
+        }
+
+        /// <summary>The heads of an employee's payslip stored for a month: HeadId, HeadName, HeadType, Amount (none when there is none).</summary>
+        public DataTable GetPayslip(int empId, int year, int month)
+        {
+            return CAPDb.Table("SELECT HeadId, HeadName, HeadType, Amount FROM PayslipHeads WHERE PayslipId = " +
+                "(SELECT PayslipId FROM Payslips WHERE EmployeeId = @p0 AND PayslipYear = @p1 AND PayslipMonth = @p2) ORDER BY HeadType DESC, HeadId", empId, year, month);
         }
 
         /// <summary>The stored payslips from … to ("dd-MMM-yyyy"; "" = no bound). Tables[0]: one row a payslip

@@ -11,11 +11,11 @@ function GetPermissions() {
     _allowEdit = _allowDelete = _allowNew = _allowPrint = true;
 }
 
-// A staff user (level other than 1) works in their own department only: the list is disabled.
+// A staff user (level other than 1) works in their own department only: it is chosen and the list is disabled.
 function setDepartmentDropDownStatus(list, value) {
     var l = typeof list == "string" ? $("#" + list) : $(list);
     if (value) l.val(value);
-    if (_levelId != 1) l.prop("disabled", true);
+    if (_levelId != 1) l.val(_deptId).prop("disabled", true);
 }
 
 // Fills the select with the years of list and selects the year selected there.

@@ -67,4 +67,31 @@ public class AssignmentsTests
         Assert.DoesNotContain("LinkButton1", b.Get("downloadAttachment.aspx?rid=8"));
         Assert.DoesNotContain("LinkButton1", b.Get("downloadFile.aspx?aid=999"));
     }
+
+    [Fact]
+    public void AssignmentButtonsRunTheirStepsAndAnAssignWithNoStaffTickedIsRefused()
+    {
+        string name = "notes" + System.Guid.NewGuid().ToString("N") + ".txt";
+        foreach (string old in Directory.GetFiles(Folder("tmpAttachments"))) File.Delete(old);
+        File.WriteAllText(Folder("tmpAttachments/" + name), "chapter two");
+        using Chrome c = new Chrome(site, "E002", "Assignments.aspx");
+        c.Page.ClickAsync("#tblDesignations input[title^='4']").Wait();
+        c.Run("$('#btnSave3').click()", "$('#tblStaff').length == 1");
+        c.Page.TypeAsync("textarea", "Prepare the notes").Wait();
+        c.Page.ClickAsync("input[value=Assign]").Wait();
+        Assert.Equal("Please select atleast one employee from the list..!", c.Eval<string>("$('#spanError').text()"));
+        Assert.True(File.Exists(Folder("tmpAttachments/" + name)));
+        c.Page.ClickAsync("#btnCancel4").Wait();
+        Assert.False(c.Eval<bool>("$('textarea').is(':visible')"));
+        c.Page.ClickAsync("#btnSave4").Wait();
+        Assert.Equal("Please select atleast one employee from the list..!", c.Eval<string>("$('#spanError').text()"));
+        c.Page.ClickAsync("#btnCancel4").Wait();
+        c.Page.ClickAsync("#tblStaff input[title='E005']").Wait();
+        c.Page.ClickAsync("#btnSave4").Wait();
+        c.Page.TypeAsync("textarea", "Prepare the notes").Wait();
+        c.Run("$('td > #btnSave1').click()", "$('#result5').text() == 'Assigned to 1 staff'");
+        Assert.Equal("", c.Eval<string>("$('textarea').val()"));
+        Assert.False(File.Exists(Folder("tmpAttachments/" + name)));
+        Assert.Contains("Prepare the notes", Details("E005"));
+    }
 }

@@ -4,8 +4,9 @@ using Xunit;
 [Collection("site")]
 public class CheckListTests
 {
+    readonly SiteFixture site;
     readonly Browser b;
-    public CheckListTests(SiteFixture site) { b = new Browser(site); }
+    public CheckListTests(SiteFixture site) { this.site = site; b = new Browser(site); }
 
     string Save(int empId, int[] ids, string[] dates, string[] types) =>
         b.CallText("Employee_EmployeCheckList", "SaveEmployeeCheckList", empId, ids, dates, types, "", new string[ids.Length], new string[ids.Length], new string[ids.Length]);
@@ -40,5 +41,17 @@ public class CheckListTests
         Assert.DoesNotContain("Administration", maths);
         Assert.Matches("<td class='cellBorder'>E003</td>.*?<td valign='top' class='cellBorder'>-</td>", Report(2));
         Assert.Equal("<span class='style24'>No certificates received yet</span>", b.CallText("Employee_EmployeCheckList", "ShowEmployeeList", 3));
+    }
+
+    [Fact]
+    public void StaffSeeTheirOwnDepartmentsReportWithTheListLocked()
+    {
+        using Chrome c = new Chrome(site, "E002", "rptempchecklist.aspx");
+        c.Page.WaitForExpressionAsync("$('#tblReport').length == 1").Wait();
+        Assert.Equal("2", c.Eval<string>("$('select').val()"));
+        Assert.True(c.Eval<bool>("$('select').prop('disabled')"));
+        string report = c.Eval<string>("$('#divReport').text()");
+        Assert.Contains("Computer Science", report);
+        Assert.DoesNotContain("Administration", report);
     }
 }

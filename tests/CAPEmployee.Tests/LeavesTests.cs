@@ -1,11 +1,13 @@
+using System.Net.Http;
 using System.Text.RegularExpressions;
 using Xunit;
 
 [Collection("site")]
 public class LeavesTests
 {
+    readonly SiteFixture site;
     readonly Browser b;
-    public LeavesTests(SiteFixture site) { b = new Browser(site); }
+    public LeavesTests(SiteFixture site) { this.site = site; b = new Browser(site); }
 
     int NewLeaveType(string name, string includePH)
     {
@@ -31,7 +33,7 @@ public class LeavesTests
     }
 
     [Fact]
-    public void StaffLeavesNewAppliesEditsAndDeletesALeave()
+    public void StaffLeavesNewAppliesEditsAndDeletesALeaveListedInDateOrder()
     {
         Assert.Contains("Ajax.Employee_StaffLeavesNew", b.Get("StaffLeavesNew.aspx"));
         Assert.Contains("Esther Paul ( E005 )", b.CallText("Employee_StaffLeavesNew", "LoadEmployees", 1, "N"));
@@ -40,10 +42,12 @@ public class LeavesTests
         string id = Regex.Match(leaves, @"_onDeleteClick\((\d+)\)").Groups[1].Value;
         Assert.Contains("<td>02/03/2026</td><td>03/03/2026</td><td>2</td>", leaves);
         Assert.Equal("", b.CallText("Employee_StaffLeavesNew", "InsUpdtEmpLeave", int.Parse(id), 5, "02/03/2026", "06/03/2026"));
+        Assert.Equal("", b.CallText("Employee_StaffLeavesNew", "InsUpdtEmpLeave", 0, 5, "18/02/2026", "18/02/2026"));
         leaves = b.CallText("Employee_StaffLeavesNew", "GetExistingLeaves", 5);
-        Assert.Contains("<td>02/03/2026</td><td>06/03/2026</td><td>5</td>", leaves);
-        Assert.Contains("Available Leaves&nbsp;:&nbsp;<label id='lblActLeaves'>6</label></b></td><td><b>Used Leaves&nbsp;:&nbsp;<label id='lblUseLeaves'>5</label>", leaves);
-        Assert.Equal("", b.CallText("Employee_StaffLeavesNew", "DeleteLeave", int.Parse(id)));
+        Assert.Matches("<td>18/02/2026</td>.*<td>02/03/2026</td><td>06/03/2026</td><td>5</td>", leaves);
+        Assert.Contains("Available Leaves&nbsp;:&nbsp;<label id='lblActLeaves'>6</label></b></td><td><b>Used Leaves&nbsp;:&nbsp;<label id='lblUseLeaves'>6</label>", leaves);
+        foreach (Match m in Regex.Matches(leaves, @"_onDeleteClick\((\d+)\)"))
+            Assert.Equal("", b.CallText("Employee_StaffLeavesNew", "DeleteLeave", int.Parse(m.Groups[1].Value)));
         Assert.Contains("No Leaves Applied Yet.", b.CallText("Employee_StaffLeavesNew", "GetExistingLeaves", 5));
     }
 
@@ -66,8 +70,63 @@ public class LeavesTests
         Assert.Contains("<td>02/02/2026</td><td>03/02/2026</td><td>1.5</td><td>L</td>", leaves);
         Assert.Contains(Totals(10, 1.5, 8.5), leaves);
         Assert.Contains("No Leaves Applied Yet.", Leaves(type, 4, 2027));
+        Assert.Equal("", b.CallText("StaffLeaves", "InsUpdtEmpLeave", 0, 4, type, "28/01/2026", "28/01/2026", ""));
+        Assert.Matches("<td>28/01/2026</td>.*<td>02/02/2026</td>", Leaves(type, 4));
         Assert.Equal("", b.CallText("StaffLeaves", "DeleteStaffLeave", slno, 4, type));
-        Assert.Contains(Totals(10, 0, 10), Leaves(type, 4));
+        Assert.Contains(Totals(10, 1, 9), Leaves(type, 4));
+    }
+
+    [Fact]
+    public void LeaveTypeSavedFromTheStaffLeavesPanelJoinsItsLists()
+    {
+        using Chrome c = new Chrome(site, "E001", "staffleaves.aspx");
+        c.Page.ClickAsync("li.litabs").Wait();
+        c.Page.ClickAsync("#btnSaveLeaveType").Wait();
+        Assert.Equal("Enter the leave and its short name", c.Eval<string>("$('#leaveCount:visible').text()"));
+        c.Page.TypeAsync("#txtleavename", "panel leave").Wait();
+        c.Page.TypeAsync("#txtleaveShortname", "PNL").Wait();
+        c.Run("$('#btnSaveLeaveType').click()", "$('#ddlLeaveType option:contains(Panel Leave)').length == 1");
+        Assert.Equal(c.Eval<int>("$('#ddlLeaveType option').length").ToString(), c.Eval<string>("$('#spanleavetypescount').text()"));
+        c.Run("$('#txtleavename').val('Panel Leave'); $('#txtleaveShortname').val('PL'); $('#btnSaveLeaveType').click()", "$('#leaveCount').text() == 'Leave already exists.'");
+        Assert.Contains("'Panel Leave','PNL','P','N', '0', 'N', 'N'", b.CallText("Employee_LeavesMaster", "getLeaveTypes", true, true));
+    }
+
+    [Fact]
+    public void StaffLeavesFilterChoosesTheDepartmentAndTheMonthOfTheLeaves()
+    {
+        int type = NewLeaveType("Filter Leave", "N"), year = System.DateTime.Now.Year;
+        Assert.Equal("", b.CallText("StaffLeaves", "InsUpdtEmpLeave", 0, 4, type, "09/11/" + year, "10/11/" + year, ""));
+        Assert.Equal("", b.CallText("StaffLeaves", "InsUpdtEmpLeave", 0, 4, type, "07/12/" + year, "08/12/" + year, ""));
+        using Chrome c = new Chrome(site, "E001", "staffleaves.aspx");
+        c.Page.ClickAsync("li.litabs:nth-child(3)").Wait();
+        c.Page.SelectAsync("#ddldepartment", "3").Wait();
+        c.Page.SelectAsync("#ddlmonthfilter", "11").Wait();
+        c.Run("$('#ddlLeaveType').val(" + type + "); $('input[value=Search]').click()", "$('#ddlEmployees option[value=4]').length == 1");
+        Assert.Equal("3", c.Eval<string>("$(ddlDept).val()"));
+        c.Page.ClickAsync("#ddlEmployees option[value='4']").Wait();
+        c.Page.WaitForExpressionAsync("$('#TblEmpLeaves').length == 1").Wait();
+        string list = c.Eval<string>("$('#TblEmpLeaves').text()");
+        Assert.Contains("09/11/" + year, list);
+        Assert.DoesNotContain("07/12/" + year, list);
+        c.Page.SelectAsync("#ddlmonthfilter", "0").Wait();
+        c.Run("$('input[value=Search]').click()", "$('#TblEmpLeaves').text().indexOf('07/12/" + year + "') > 0");
+    }
+
+    [Fact]
+    public void StaffLeavesDownloadsTheMonthsLeavesAndAnEmptyTemplate()
+    {
+        int type = NewLeaveType("Download Leave", "N");
+        Assert.Equal("", b.CallText("StaffLeaves", "InsUpdtEmpLeave", 0, 3, type, "17/11/2026", "18/11/2026", "L"));
+        Assert.Equal("", b.CallText("StaffLeaves", "InsUpdtEmpLeave", 0, 3, type, "01/12/2026", "01/12/2026", ""));
+        HttpResponseMessage r = b.Response("staffleaves.aspx?download=data&dept=2&month=11&year=2026");
+        Assert.Equal("application/vnd.ms-excel", r.Content.Headers.ContentType.MediaType);
+        string data = r.Content.ReadAsStringAsync().Result;
+        Assert.Contains("<tr><td>E003</td><td>Chitra Menon</td><td>Download Leave</td><td>17/11/2026</td><td>18/11/2026</td><td>1.5</td><td>L</td></tr>", data);
+        Assert.DoesNotContain("01/12/2026", data);
+        Assert.Contains("01/12/2026", b.Get("staffleaves.aspx?download=data&dept=0&month=0&year=2026"));
+        string template = b.Get("staffleaves.aspx?download=template");
+        Assert.Contains("<th>Emp.Code</th>", template);
+        Assert.DoesNotContain("<td>", template);
     }
 
     [Fact]

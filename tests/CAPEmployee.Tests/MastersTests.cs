@@ -29,6 +29,7 @@ public class MastersTests
     public void DesignationNameThatExistsOrOneInUseIsRefused()
     {
         Assert.Equal("2627", b.CallText("designations", "SaveDesignation", 0, "PROFESSOR", "T", "2", "N"));
+        Assert.Equal("2601", b.CallText("designations", "SaveDesignation", DesignationId("Clerk"), "professor", "A", "4", "N"));
         Assert.Equal("547", b.CallText("designations", "DeleteDesignation", DesignationId("Professor")));
         Assert.Contains("Professor", Designations());
     }

@@ -10,6 +10,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Text.Json;
 using System.Threading;
+using PuppeteerSharp;
 using Xunit;
 
 /// <summary>Starts the site with the README's start command, on its own port and database file.</summary>
@@ -105,4 +106,31 @@ public sealed class Browser
     }
 
     public string CallText(string type, string method, params object[] args) => Call(type, method, args).GetString();
+}
+
+/// <summary>Debian's Chromium, headless, signed in as an employee on a page: the page's own scripts run as a person uses them.</summary>
+public sealed class Chrome : IDisposable
+{
+    readonly IBrowser browser;
+    public IPage Page { get; }
+
+    public Chrome(SiteFixture site, string code, string path)
+    {
+        browser = Puppeteer.LaunchAsync(new LaunchOptions { ExecutablePath = "/usr/bin/chromium", Headless = true,
+            Args = new[] { "--no-sandbox", "--disable-gpu", "--disable-background-networking", "--disable-component-update", "--disable-sync", "--no-first-run" } }).Result;
+        Page = browser.NewPageAsync().Result;
+        Page.Dialog += (s, e) => e.Dialog.Accept();
+        Page.GoToAsync(site.BaseUrl + "Login.aspx?code=" + code + "&ReturnUrl=" + Uri.EscapeDataString(path), WaitUntilNavigation.Networkidle0).Wait();
+    }
+
+    public T Eval<T>(string js) => Page.EvaluateExpressionAsync<T>(js).Result;
+
+    /// <summary>Runs the script, then waits until the condition holds.</summary>
+    public void Run(string js, string until)
+    {
+        Page.EvaluateExpressionAsync(js).Wait();
+        Page.WaitForExpressionAsync(until, new WaitForFunctionOptions { Timeout = 10000 }).Wait();
+    }
+
+    public void Dispose() => browser.CloseAsync().Wait();
 }
