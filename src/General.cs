@@ -96,34 +96,27 @@ public class General
         int count = 0;
         foreach (DataRow dr in ds.Tables[0].Rows)
         {
-            DataTable heads;
+            DataRow[] rows = ds.Tables[1].Select("EmployeeId=" + dr["EmployeeId"]);
+            DataRow[] basic = rows.Where(r => r["HeadName"].ToString() == "BASIC").ToArray();
+            double basicAmount = basic.Length > 0 ? Convert.ToDouble(basic[0]["Amount"]) : 0;
+            DataTable heads = new DataTable();
+            heads.Columns.Add("HeadId", typeof(long));
+            heads.Columns.Add("HeadName", typeof(string));
+            heads.Columns.Add("HeadType", typeof(string));
+            heads.Columns.Add("Amount", typeof(double));
+            foreach (DataRow h in rows)
+            {
+                double amount = h["Type"].ToString() == "P" ? Math.Round(basicAmount * Convert.ToDouble(h["Percent"]) / 100, 2) : Convert.ToDouble(h["Amount"]);
+                if (amount != 0)
+                    heads.Rows.Add(h["HeadId"], h["HeadName"], h["HeadType"], amount);
+            }
             if (deptName == "")
                 heads = dal.GetPayslip(Convert.ToInt32(dr["EmployeeId"]), year, month);
-            else
-            {
-                DataRow[] rows = ds.Tables[1].Select("EmployeeId=" + dr["EmployeeId"]);
-                DataRow[] basic = rows.Where(r => r["HeadName"].ToString() == "BASIC").ToArray();
-                double basicAmount = basic.Length > 0 ? Convert.ToDouble(basic[0]["Amount"]) : 0;
-                heads = new DataTable();
-                heads.Columns.Add("HeadId", typeof(long));
-                heads.Columns.Add("HeadName", typeof(string));
-                heads.Columns.Add("HeadType", typeof(string));
-                heads.Columns.Add("Amount", typeof(double));
-                foreach (DataRow h in rows)
-                {
-                    double amount = h["Type"].ToString() == "P" ? Math.Round(basicAmount * Convert.ToDouble(h["Percent"]) / 100, 2) : Convert.ToDouble(h["Amount"]);
-                    if (amount != 0)
-                        heads.Rows.Add(h["HeadId"], h["HeadName"], h["HeadType"], amount);
-                }
-                if (heads.Rows.Count > 0)
-                {
-                    string saved = dal.SavePayslip(Convert.ToInt32(dr["EmployeeId"]), year, month, heads);
-                    if (saved != "")
-                        return "<span class='style24'>" + saved + "</span>";
-                }
-            }
             if (heads.Rows.Count == 0)
                 continue;
+            string saved = deptName == "" ? "" : dal.SavePayslip(Convert.ToInt32(dr["EmployeeId"]), year, month, heads);
+            if (saved != "")
+                return "<span class='style24'>" + saved + "</span>";
             DataRow[] earnings = heads.Select("HeadType='E'"), deductions = heads.Select("HeadType='D'");
             double gross = earnings.Sum(r => Convert.ToDouble(r["Amount"])), deducted = deductions.Sum(r => Convert.ToDouble(r["Amount"]));
             sb.Append("<div style='page-break-after:always'><table width='95%' cellpadding='3' cellspacing='0' class='reportTable payslip'>");
