@@ -1,20 +1,12 @@
 using System;
-using System.Data;
 using System.Web;
 
 public partial class CAPMaster : System.Web.UI.MasterPage
 {
     protected int LevelId { get { return Convert.ToInt32(Session["LevelId"]); } }
 
-    /// <summary>The signed-in employee's department.</summary>
-    protected int DepartmentId
-    {
-        get
-        {
-            DataTable dt = new NsCAPDAL.CAPEmpDAL().GetEmployeeByCode(Convert.ToString(Session["EmpCode"]));
-            return dt.Rows.Count == 0 ? 0 : Convert.ToInt32(dt.Rows[0]["DepartmentId"]);
-        }
-    }
+    /// <summary>A staff user's own department (common.js chooses it for them); not looked up for an administrator.</summary>
+    protected int DepartmentId { get { return LevelId == 1 ? 0 : General.UserDepartmentId(); } }
 
     protected void Page_Init(object sender, EventArgs e)
     {

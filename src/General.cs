@@ -45,14 +45,20 @@ public class General
     /// <summary>For a staff user (level other than 1): selects their own department and disables the list.</summary>
     public static void SetStaffDepartment(DropDownList list)
     {
-        HttpContext context = HttpContext.Current;
-        if (Convert.ToInt32(context.Session["LevelId"]) == 1)
+        if (Convert.ToInt32(HttpContext.Current.Session["LevelId"]) == 1)
             return;
-        DataTable dt = new NsCAPDAL.CAPEmpDAL().GetEmployeeByCode(Convert.ToString(context.Session["EmpCode"]));
-        if (dt.Rows.Count == 0)
+        int deptId = UserDepartmentId();
+        if (deptId == 0)
             return;
-        list.SelectedValue = dt.Rows[0]["DepartmentId"].ToString();
+        list.SelectedValue = deptId.ToString();
         list.Enabled = false;
+    }
+
+    /// <summary>The signed-in employee's department, 0 when there is none.</summary>
+    public static int UserDepartmentId()
+    {
+        DataTable dt = new NsCAPDAL.CAPEmpDAL().GetEmployeeByCode(Convert.ToString(HttpContext.Current.Session["EmpCode"]));
+        return dt.Rows.Count == 0 ? 0 : Convert.ToInt32(dt.Rows[0]["DepartmentId"]);
     }
 
     /// <summary>The months Page_Load offers for a year: up to last month (this month from the 25th) in the current year, all twelve before.</summary>
