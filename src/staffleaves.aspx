@@ -140,7 +140,7 @@
         window.location = "staffleaves.aspx?download=template";
     }
     function OnDataDownloadClick(deptId, month, year) {
-        window.location = "staffleaves.aspx?download=data&dept=" + deptId + "&month=" + month + "&year=" + year;
+        window.location = "staffleaves.aspx?download=data&dept=" + deptId + "&month=" + (month + 1) + "&year=" + year;
     }
     function FillDesignations() {
         Ajax.StaffLeaves.LoadDesignations($("#ddlDesigType").val(), function (res) { $("#divDesignations").html(res.value); FillEmployees(); }, OnFailure);

@@ -124,6 +124,18 @@ public class LeavesTests
         Assert.Contains("<tr><td>E003</td><td>Chitra Menon</td><td>Download Leave</td><td>17/11/2026</td><td>18/11/2026</td><td>1.5</td><td>L</td></tr>", data);
         Assert.DoesNotContain("01/12/2026", data);
         Assert.Contains("01/12/2026", b.Get("staffleaves.aspx?download=data&dept=0&month=0&year=2026"));
+        System.DateTime now = System.DateTime.Now, last = now.AddMonths(-1);
+        string thisMonth = "20/" + now.Month.ToString("00") + "/" + now.Year, lastMonth = "20/" + last.Month.ToString("00") + "/" + last.Year;
+        Assert.Equal("", b.CallText("StaffLeaves", "InsUpdtEmpLeave", 0, 3, type, thisMonth, "21" + thisMonth.Substring(2), ""));
+        Assert.Equal("", b.CallText("StaffLeaves", "InsUpdtEmpLeave", 0, 3, type, lastMonth, "21" + lastMonth.Substring(2), ""));
+        using (Chrome c = new Chrome(site, "E001", "staffleaves.aspx"))
+        {
+            System.Threading.Tasks.Task<PuppeteerSharp.IRequest> icon = c.Page.WaitForRequestAsync(q => q.Url.Contains("download=data"));
+            c.Page.ClickAsync(".downloaddataimage").Wait();
+            data = b.Get(icon.Result.Url);
+        }
+        Assert.Contains(thisMonth, data);
+        Assert.DoesNotContain(lastMonth, data);
         string template = b.Get("staffleaves.aspx?download=template");
         Assert.Contains("<th>Emp.Code</th>", template);
         Assert.DoesNotContain("<td>", template);
