@@ -102,25 +102,11 @@ public class General
         int count = 0;
         foreach (DataRow dr in ds.Tables[0].Rows)
         {
-            DataRow[] rows = ds.Tables[1].Select("EmployeeId=" + dr["EmployeeId"]);
-            DataRow[] basic = rows.Where(r => r["HeadName"].ToString() == "BASIC").ToArray();
-            double basicAmount = basic.Length > 0 ? Convert.ToDouble(basic[0]["Amount"]) : 0;
-            DataTable heads = new DataTable();
-            heads.Columns.Add("HeadId", typeof(long));
-            heads.Columns.Add("HeadName", typeof(string));
-            heads.Columns.Add("HeadType", typeof(string));
-            heads.Columns.Add("Amount", typeof(double));
-            foreach (DataRow h in rows)
-            {
-                double amount = h["Type"].ToString() == "P" ? Math.Round(basicAmount * Convert.ToDouble(h["Percent"]) / 100, 2) : Convert.ToDouble(h["Amount"]);
-                if (amount != 0)
-                    heads.Rows.Add(h["HeadId"], h["HeadName"], h["HeadType"], amount);
-            }
-            if (deptName == "")
-                heads = dal.GetPayslip(Convert.ToInt32(dr["EmployeeId"]), year, month);
+            int employeeId = Convert.ToInt32(dr["EmployeeId"]);
+            DataTable heads = deptName == "" ? dal.GetPayslip(employeeId, year, month) : PayslipHeads(ds.Tables[1].Select("EmployeeId=" + employeeId));
             if (heads.Rows.Count == 0)
                 continue;
-            string saved = deptName == "" ? "" : dal.SavePayslip(Convert.ToInt32(dr["EmployeeId"]), year, month, heads);
+            string saved = deptName == "" ? "" : dal.SavePayslip(employeeId, year, month, heads);
             if (saved != "")
                 return "<span class='style24'>" + saved + "</span>";
             DataRow[] earnings = heads.Select("HeadType='E'"), deductions = heads.Select("HeadType='D'");
@@ -143,6 +129,26 @@ public class General
         if (count == 0)
             return "<span class='style24'>" + (deptName == "" ? "No payslip has been generated for " + GetMonthName(month, false) + " " + year : "No salary details for the selected employees") + "</span>";
         return sb.Append("</div>").Append(AppendUtilityButtons(allowPrint, "")).ToString();
+    }
+
+    /// <summary>A payslip's heads (HeadId, HeadName, HeadType, Amount) worked out from an employee's salary heads:
+    /// a percent head is that percent of BASIC; a head of no amount is left out.</summary>
+    static DataTable PayslipHeads(DataRow[] rows)
+    {
+        DataRow[] basic = rows.Where(r => r["HeadName"].ToString() == "BASIC").ToArray();
+        double basicAmount = basic.Length > 0 ? Convert.ToDouble(basic[0]["Amount"]) : 0;
+        DataTable heads = new DataTable();
+        heads.Columns.Add("HeadId", typeof(long));
+        heads.Columns.Add("HeadName", typeof(string));
+        heads.Columns.Add("HeadType", typeof(string));
+        heads.Columns.Add("Amount", typeof(double));
+        foreach (DataRow h in rows)
+        {
+            double amount = h["Type"].ToString() == "P" ? Math.Round(basicAmount * Convert.ToDouble(h["Percent"]) / 100, 2) : Convert.ToDouble(h["Amount"]);
+            if (amount != 0)
+                heads.Rows.Add(h["HeadId"], h["HeadName"], h["HeadType"], amount);
+        }
+        return heads;
     }
 
     static string Money(object amount)
