@@ -262,11 +262,7 @@ public partial class Employee_EmployeePayslip : System.Web.UI.Page
         {
             sb.Append("<tr><td>" + dr["EmployeeCode"] + "</td><td>" + HttpUtility.HtmlEncode(dr["EmployeeName"].ToString()) + "</td><td>" + dr["DaysPres"] + "</td><td>" + dr["DaysAbsent"] + "</td><td>" + dr["TotWorkingDays"] + "</td><td>" + dr["TotLeaves"] + "</td></tr>");
         }
-        Response.Clear();
-        Response.ContentType = "application/vnd.ms-excel";
-        Response.AddHeader("Content-Disposition", "attachment; filename=" + kind + ".xls");
-        Response.Write(sb.Append("</table>").ToString());
-        Response.End();
+        General.SendExcel(kind, sb.Append("</table>").ToString());
     }
 
     [Ajax.AjaxMethod]

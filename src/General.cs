@@ -71,6 +71,17 @@ public class General
         return months.ToArray();
     }
 
+    /// <summary>Sends an HTML table as the Excel download fileName.xls and ends the response.</summary>
+    public static void SendExcel(string fileName, string table)
+    {
+        HttpResponse response = HttpContext.Current.Response;
+        response.Clear();
+        response.ContentType = "application/vnd.ms-excel";
+        response.AddHeader("Content-Disposition", "attachment; filename=" + fileName + ".xls");
+        response.Write(table);
+        response.End();
+    }
+
     /// <summary>A report's heading.</summary>
     public static string ReportHead(string title)
     {

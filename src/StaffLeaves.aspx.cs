@@ -69,11 +69,7 @@ public class StaffLeaves : System.Web.UI.Page
                 sb.Append("<tr><td>" + dr["EmployeeCode"] + "</td><td>" + HttpUtility.HtmlEncode(dr["EmployeeName"].ToString()) + "</td><td>" + HttpUtility.HtmlEncode(dr["LName"].ToString()) + "</td><td>" + dr["FromDate"] + "</td><td>" + dr["ToDate"] + "</td><td>" + dr["NoOfDays"] + "</td><td>" + dr["HalfDayOn"] + "</td></tr>");
             }
         }
-        Response.Clear();
-        Response.ContentType = "application/vnd.ms-excel";
-        Response.AddHeader("Content-Disposition", "attachment; filename=" + (kind == "data" ? "StaffLeaves" : "StaffLeavesTemplate") + ".xls");
-        Response.Write(sb.Append("</table>").ToString());
-        Response.End();
+        General.SendExcel(kind == "data" ? "StaffLeaves" : "StaffLeavesTemplate", sb.Append("</table>").ToString());
     }
 
     [Ajax.AjaxMethod]
