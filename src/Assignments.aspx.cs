@@ -35,7 +35,7 @@ public partial class Employee_Assignments : System.Web.UI.Page
         StringBuilder objstr = new StringBuilder();
         if (this.Session["UserId"]!=null)
         { 
-            int EmpId = Convert.ToInt16(this.Session["UserId"]);
+            int EmpId = Convert.ToInt32(this.Session["UserId"]);
             objAdmin = new CAPAdminDAL();
             DataTable dt = objAdmin.showDesignations(EmpId);
             if (dt != null)
@@ -51,7 +51,7 @@ public partial class Employee_Assignments : System.Web.UI.Page
                         objstr.Append("<tr>");
                         objstr.Append("<td align = 'center'><input type = 'checkbox' id = 'chk_" + i + "' name = 'chk_" + i + "' title = '" + dr["DesignationID"].ToString() + " ' )/></td>");
                         objstr.Append("<td align = 'center'> " + i + "</td>");
-                        objstr.Append("<td align = 'center'> " + dr["Designation"].ToString() + "</td>");
+                        objstr.Append("<td align = 'center'> " + HttpUtility.HtmlEncode(dr["Designation"].ToString()) + "</td>");
                         objstr.Append("</tr>");
                         i++;
                     }
@@ -60,13 +60,13 @@ public partial class Employee_Assignments : System.Web.UI.Page
                 }
                 else
                 {
-                    objstr.Append("<span calss = 'style24'> No subordinate designations...</span>");
+                    objstr.Append("<span class = 'style24'> No subordinate designations...</span>");
                 }
 
             }
             else
             {
-                objstr.Append("<span calss = 'style24'> No subordinate designations...</span>");
+                objstr.Append("<span class = 'style24'> No subordinate designations...</span>");
             }
         }
         return objstr.ToString();
@@ -75,6 +75,10 @@ public partial class Employee_Assignments : System.Web.UI.Page
     public string showDetails(string ecode)
     {
         objAdmin = new CAPAdminDAL();
+        if (Session["UserId"] == null)
+        {
+            return "<span class = 'style24'>Your session has ended. Please sign in again.</span>";
+        }
         int specialRole = Convert.ToInt32(Session["UserId"].ToString());
 
         StringBuilder objstr = new StringBuilder();
@@ -95,8 +99,8 @@ public partial class Employee_Assignments : System.Web.UI.Page
                 { status = "Closed"; }
 
                     objstr.Append("<tr>");
-                    objstr.Append("<td align = 'center' ><input type = 'checkbox' id = 'chk2_" + i + "' name = ' " + dr["AID"].ToString() + "' title = '" + ecode + "'/></td>");
-                    objstr.Append("<td align = 'center'>" + i + "</td><td  align = 'center'>" + dt1.ToShortDateString() + " </td><td class = 'cellBorder' align = 'center'>" + dr["Assignment"].ToString() + "</td><td class = 'cellBorder' align = 'center'>" + dr["Attachments"].ToString() + "</td><td class = 'cellBorder' align = 'center'>" + status + "</td><td class = 'cellBorder'><input type = 'checkbox' id = 'chk3_" + i + "' name = ' " + dr["AID"].ToString() + "' title = '" + ecode + "'");
+                    objstr.Append("<td align = 'center' ><input type = 'checkbox' id = 'chk2_" + i + "' name = ' " + dr["AID"].ToString() + "' title = '" + HttpUtility.HtmlEncode(ecode) + "'/></td>");
+                    objstr.Append("<td align = 'center'>" + i + "</td><td  align = 'center'>" + dt1.ToShortDateString() + " </td><td class = 'cellBorder' align = 'center'>" + HttpUtility.HtmlEncode(dr["Assignment"].ToString()) + "</td><td class = 'cellBorder' align = 'center'>" + dr["Attachments"].ToString() + "</td><td class = 'cellBorder' align = 'center'>" + status + "</td><td class = 'cellBorder'><input type = 'checkbox' id = 'chk3_" + i + "' name = ' " + dr["AID"].ToString() + "' title = '" + HttpUtility.HtmlEncode(ecode) + "'/></td>");
                     objstr.Append("</tr>");
                     i = i + 1;
 
@@ -129,14 +133,14 @@ public partial class Employee_Assignments : System.Web.UI.Page
             {
                 objstr.Append("<tr>");
                 
-                objstr.Append("<td  align = 'center'><input type = 'checkbox' id = 'chk1_" + sNo + "' name = 'chk_" + sNo + "'  title = '" + dr["EmployeeCode"].ToString() + "' /></td>");
+                objstr.Append("<td  align = 'center'><input type = 'checkbox' id = 'chk1_" + sNo + "' name = 'chk_" + sNo + "'  title = '" + HttpUtility.HtmlEncode(dr["EmployeeCode"].ToString()) + "' /></td>");
                 
                 objstr.Append("<td  align = 'center'> " + sNo + "</td>");
-                objstr.Append("<td align = 'left'><span class = 'spanLink' onclick = \"_showDetails('" + dr["EmployeeCode"].ToString() + "')\"" );
+                objstr.Append("<td align = 'left'><span class = 'spanLink' onclick = \"_showDetails('" + HttpUtility.HtmlEncode(HttpUtility.JavaScriptStringEncode(dr["EmployeeCode"].ToString())) + "')\"" );
                 objstr.Append(">");
-                objstr.Append(dr["EmployeeName"].ToString() + "</span></td>");
-                objstr.Append("<td  align = 'left'>" + dr["Designation"].ToString() + "</td>");
-                objstr.Append("<td align = 'left'>" + dr["DepartmentName"].ToString() + "</td>");
+                objstr.Append(HttpUtility.HtmlEncode(dr["EmployeeName"].ToString()) + "</span></td>");
+                objstr.Append("<td  align = 'left'>" + HttpUtility.HtmlEncode(dr["Designation"].ToString()) + "</td>");
+                objstr.Append("<td align = 'left'>" + HttpUtility.HtmlEncode(dr["DepartmentName"].ToString()) + "</td>");
      
                 objstr.Append("</tr>");
                 sNo = sNo + 1;
@@ -169,7 +173,8 @@ public partial class Employee_Assignments : System.Web.UI.Page
         }
         if (noOfAssignments != 0)
         {
-            string [] files =System.IO.Directory.GetFiles(System.Web.HttpContext.Current.Server.MapPath("~/tmpAttachments"));
+            string tmpFolder = Server.MapPath("~/tmpAttachments/" + Convert.ToInt32(Session["UserId"]));
+            string [] files = Directory.Exists(tmpFolder) ? Directory.GetFiles(tmpFolder) : new string[0];
             
             int k = 1;
             string serverpath = Server.MapPath("~");
@@ -193,7 +198,7 @@ public partial class Employee_Assignments : System.Web.UI.Page
         }
         return msg;
     }
-    [AjaxMethod]
+    [AjaxMethod(HttpSessionStateRequirement.ReadWrite)]
     public string deleteAssignments(string[] assignments, string ecode)
     {
         objAdmin = new CAPAdminDAL();
@@ -202,12 +207,13 @@ public partial class Employee_Assignments : System.Web.UI.Page
         string assignList = "";
         for (int i = 0; i < n; i++)
         { assignList = assignList + assignments[i]; }
-        assignList = assignList.Remove(assignList.Length - 1);
+        if (assignList.Length > 0)
+            assignList = assignList.Remove(assignList.Length - 1);
 
-        string msg = objAdmin.deleteAssignments(assignList, ecode);
+        string msg = objAdmin.deleteAssignments(assignList, ecode, Convert.ToInt32(Session["UserId"]));
         return msg;
     }
-    [AjaxMethod]
+    [AjaxMethod(HttpSessionStateRequirement.ReadWrite)]
     public string changeStatus(string[] assignments, string ecode)
     {
         objAdmin = new CAPAdminDAL();
@@ -216,8 +222,9 @@ public partial class Employee_Assignments : System.Web.UI.Page
         string assignList = "";
         for (int i = 0; i < n; i++)
         { assignList = assignList + assignments[i] +","; }
-        assignList = assignList.Remove(assignList.Length - 1);
-        string msg = objAdmin.changeStatus(assignList, ecode);
+        if (assignList.Length > 0)
+            assignList = assignList.Remove(assignList.Length - 1);
+        string msg = objAdmin.changeStatus(assignList, ecode, Convert.ToInt32(Session["UserId"]));
         return msg;
     }
 }

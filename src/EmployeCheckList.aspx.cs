@@ -54,7 +54,7 @@ public partial class Employee_EmployeCheckList : System.Web.UI.Page
                 foreach (DataRow drEmp in dt.Rows)
                 {
                     string tmpStr = drEmp["EmployeeCode"].ToString().PadRight(15, Convert.ToChar(Server.HtmlDecode("&nbsp;"))) + drEmp["EmployeeName"].ToString();
-                    objStr.Append("<option value='" + drEmp["EmployeeId"].ToString() + "'>" + tmpStr + "</option>");
+                    objStr.Append("<option value='" + drEmp["EmployeeId"].ToString() + "'>" + HttpUtility.HtmlEncode(tmpStr) + "</option>");
                 }
                 objStr.Append("</select>");
             }

@@ -72,9 +72,9 @@ public partial class Employee_EmployeePayslip : System.Web.UI.Page
 
             EmployeeData.Tables.Add(EmployeeTable.Copy());
         }
-        catch (Exception)
+        catch (Exception ex)
         {
-
+            throw new Exception("The employees could not be listed: " + ex.Message, ex);
         }
         return EmployeeData;
     }

@@ -125,7 +125,7 @@ public class General
             sb.Append("<div style='page-break-after:always'><table width='95%' cellpadding='3' cellspacing='0' class='reportTable payslip'>");
             sb.Append("<tr><td colspan='4'>" + ReportHead("PAYSLIP FOR THE MONTH OF " + GetMonthName(month, false).ToUpperInvariant() + " " + year) + "</td></tr>");
             sb.Append("<tr><td>Emp.Code</td><td>" + dr["EmployeeCode"] + "</td><td>Emp.Name</td><td>" + HttpUtility.HtmlEncode(dr["EmployeeName"].ToString()) + "</td></tr>");
-            sb.Append("<tr><td>Designation</td><td>" + dr["Designation"] + "</td><td>Department</td><td>" + dr["DepartmentName"] + "</td></tr>");
+            sb.Append("<tr><td>Designation</td><td>" + HttpUtility.HtmlEncode(dr["Designation"].ToString()) + "</td><td>Department</td><td>" + dr["DepartmentName"] + "</td></tr>");
             sb.Append("<tr class='reportHeading2WithBackground'><td>Earnings</td><td align='right'>Amount</td><td>Deductions</td><td align='right'>Amount</td></tr>");
             for (int i = 0; i < Math.Max(earnings.Length, deductions.Length); i++)
             {

@@ -50,7 +50,7 @@ public partial class Employee_LeaveRulesNew : System.Web.UI.Page
             {
                 sb.Append("<tr class='gvItemStyleNew'>");
                 sb.Append("<td style='display:none;'><label>" + dr["EmployeeId"].ToString() + "</label></td>");
-                sb.Append("<td>&nbsp;" + dr["EmployeeName"].ToString() + " ( " + dr["EmployeeCode"].ToString() + " ) </td>");
+                sb.Append("<td>&nbsp;" + HttpUtility.HtmlEncode(dr["EmployeeName"].ToString()) + " ( " + HttpUtility.HtmlEncode(dr["EmployeeCode"].ToString()) + " ) </td>");
                 sb.Append("<td align='right'><input type='text' id='txt_" + dr["EmployeeId"].ToString() + "'  value='" + dr["RelaxDays"].ToString() + "' onClick=\"SelectAll('txt_" + dr["EmployeeId"].ToString() + "');\" style='text-align:right;width:50%'/></td>");
                 sb.Append("</tr>");
             }
@@ -66,6 +66,7 @@ public partial class Employee_LeaveRulesNew : System.Web.UI.Page
             sb.Append("<tr class='gvItemStyleNew'>");
             sb.Append("<td style='height:50px;' align='center'>Sorry! No Results Found.</td>");
             sb.Append("</tr>");
+            sb.Append("</table>");
         }
 
         return sb.ToString();
@@ -75,7 +76,7 @@ public partial class Employee_LeaveRulesNew : System.Web.UI.Page
     public string SaveEmployeeLeaveRules(string strEmpIds, string strLeavNo)
     {
         DataTable dtEmps = new DataTable();
-        dtEmps.Columns.Add("EmployeeId", System.Type.GetType("System.Int16"));
+        dtEmps.Columns.Add("EmployeeId", System.Type.GetType("System.Int32"));
         dtEmps.Columns.Add("RelaxDays", System.Type.GetType("System.Int16"));
         string[] arrEmps = strEmpIds.Split(',');
         string[] arrLeaveNo = strLeavNo.Split(',');

@@ -81,7 +81,7 @@ public class StaffLeaves : System.Web.UI.Page
         sb.Append("<select id='ddlDesignations' style='width:90%' onchange='FillEmployees()'><option value='0'>-Select-</option>");
         foreach (DataRow drDesig in dtDesigns.Rows)
         {
-            sb.Append("<option value='" + drDesig["DesignationId"].ToString() + "'>" + drDesig["Designation"].ToString() + "</option>");
+            sb.Append("<option value='" + drDesig["DesignationId"].ToString() + "'>" + HttpUtility.HtmlEncode(drDesig["Designation"].ToString()) + "</option>");
         }
         sb.Append("</select>");
         return sb.ToString();
@@ -96,7 +96,7 @@ public class StaffLeaves : System.Web.UI.Page
         sb.Append("<select id='ddlLeaveType' onchange='OnEmployeeClick()'  >");
         foreach (DataRow drLeave in dtLeaveTypes.Rows)
         {
-            sb.Append("<option value='" + drLeave["LId"].ToString() + "'>" + drLeave["LName"].ToString() + "</option>");
+            sb.Append("<option value='" + drLeave["LId"].ToString() + "'>" + HttpUtility.HtmlEncode(drLeave["LName"].ToString()) + "</option>");
         }
         sb.Append("</select>");
         return sb.ToString();
@@ -112,7 +112,7 @@ public class StaffLeaves : System.Web.UI.Page
         sb.Append("<select id='ddlEmployees' size='5' style='width:95%' onclick='OnEmployeeClick()'>");
         foreach (DataRow dr in dtl.Rows)
         {
-            sb.Append("<option value='" + dr["EmployeeId"].ToString() + "'>" + dr["EmployeeName"].ToString() + " ( " + dr["EmployeeCode"].ToString() + " )</option>");
+            sb.Append("<option value='" + dr["EmployeeId"].ToString() + "'>" + HttpUtility.HtmlEncode(dr["EmployeeName"].ToString()) + " ( " + HttpUtility.HtmlEncode(dr["EmployeeCode"].ToString()) + " )</option>");
         }
         sb.Append("</select>");
 
@@ -216,6 +216,10 @@ public class StaffLeaves : System.Web.UI.Page
         if (leaveTo != "")
         {
             leaveTo = General.DateConversion(leaveTo);
+        }
+        else
+        {
+            leaveTo = General.DateConversion(leaveFrom);
         }
         if (leaveFrom != "")
         {

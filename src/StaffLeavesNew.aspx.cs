@@ -1,4 +1,5 @@
 using System;
+using System.Web;
 using System.Web.UI;
 using NsCAPDAL;
 using System.Text;
@@ -40,7 +41,7 @@ public class Employee_StaffLeavesNew : System.Web.UI.Page
             sb.Append("<select id='ddlEmployees' size='5' style='width:95%' onclick='OnEmployeeClick()'>");
             foreach (DataRow dr in dtl.Rows)
             {
-                sb.Append("<option value='" + dr["EmployeeId"].ToString() + "'>" + dr["EmployeeName"].ToString() + " ( " + dr["EmployeeCode"].ToString() + " )</option>");
+                sb.Append("<option value='" + dr["EmployeeId"].ToString() + "'>" + HttpUtility.HtmlEncode(dr["EmployeeName"].ToString()) + " ( " + HttpUtility.HtmlEncode(dr["EmployeeCode"].ToString()) + " )</option>");
             }
 
         }

@@ -11,7 +11,7 @@ public partial class Employee_downloadAttachment : System.Web.UI.Page
 {
 
 
-    protected void GridView1_RowCommand(object sender, GridViewCommandEventArgs e)
+    protected void GridView1_UploadRowCommand(object sender, GridViewCommandEventArgs e)
     {
         try
         {
@@ -22,8 +22,9 @@ public partial class Employee_downloadAttachment : System.Web.UI.Page
             Response.WriteFile(Server.MapPath("~/Upload/Attachments/") + fileName);
             Response.End();
         }
-        catch (Exception ex)
+        catch (IOException ex)
         {
+            throw new HttpException(404, ex.Message, ex);
         }
     }
 }

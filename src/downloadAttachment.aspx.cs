@@ -25,7 +25,8 @@ public partial class Employee_downloadAttachment : System.Web.UI.Page, System.We
             {
                 string attachment = dr["Attachment"].ToString();
                 FileInfo fInfo = new FileInfo(Server.MapPath("~/Employee/Responses/" + attachment));                
-                dt1.Rows.Add(fInfo.Name, fInfo.Length);
+                if (fInfo.Exists)
+                    dt1.Rows.Add(fInfo.Name, fInfo.Length);
             }
         }
         GridView1.DataSource = dt1;

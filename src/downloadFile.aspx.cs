@@ -26,7 +26,8 @@ public partial class Employee_downloadFile : System.Web.UI.Page
             {
                 strAtt = dr["Attachment"].ToString();
                 fi = new FileInfo(Server.MapPath("~/Employee/Assignments/" + strAtt));
-                d.Rows.Add(fi.Name, fi.Length);
+                if (fi.Exists)
+                    d.Rows.Add(fi.Name, fi.Length);
             }
             
         }
@@ -48,7 +49,7 @@ public partial class Employee_downloadFile : System.Web.UI.Page
                 return;
             }
             Response.Clear();
-            Response.ContentType = "application/octect-stream";
+            Response.ContentType = "application/octet-stream";
 
             int j; 
              j = Convert.ToString(e.CommandArgument).ToString().IndexOf("_");

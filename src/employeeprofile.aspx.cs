@@ -59,7 +59,7 @@ public partial class Employee_employeeprofile : System.Web.UI.Page, System.Web.S
                 DataRow dr = dt.Rows[0];
                 DataRow dr1 = dr;
                 General ge = new General();
-                int EmployeeId = Convert.ToInt16(dr["employeeid"]);
+                int EmployeeId = Convert.ToInt32(dr["employeeid"]);
                 sb.Append("<h1>PERSONAL DETAILS</h1>");
                 sb.Append("<div id='divpersonaldetails'>");
                 sb.Append("<table width='95%' cellspacing='0' cellpadding='3' class='reportData' border='1' style='border-collapse:collapse;border-color:Black'>");
@@ -67,11 +67,11 @@ public partial class Employee_employeeprofile : System.Web.UI.Page, System.Web.S
 
                 sb.Append("<tr class='reportData1'>");
                 sb.Append("<td style='width:20%' align='right' class='reportHeading2'>Emp.Code:</td><td align='left' style='width:27%'>" + empCode + "</td>");
-                sb.Append("<td style='width:20%' align='right' class='reportHeading2'>Emp.Name:</td><td align='left'>" + dr["EmployeeName"].ToString() + "</td>");
+                sb.Append("<td style='width:20%' align='right' class='reportHeading2'>Emp.Name:</td><td align='left'>" + HttpUtility.HtmlEncode(dr["EmployeeName"].ToString()) + "</td>");
                 sb.Append("</tr>");
 
                 sb.Append("<tr>");
-                sb.Append("<td align='right' class='reportHeading2'>Designation:</td><td align='left'>" + dr["Designation"].ToString() + "</td>");
+                sb.Append("<td align='right' class='reportHeading2'>Designation:</td><td align='left'>" + HttpUtility.HtmlEncode(dr["Designation"].ToString()) + "</td>");
                 sb.Append("<td align='right' class='reportHeading2'>Department:</td><td align='left'>" + dr["DepartmentName"].ToString() + "</td>");
                 sb.Append("</tr>");
 

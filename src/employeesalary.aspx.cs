@@ -101,10 +101,10 @@ public partial class Employee_employeesalary : System.Web.UI.Page
             {
                 strResult.Append("<tr align='left'>");
 
-                int EmpId = Convert.ToInt16(drEmp["EmployeeId"]);
+                int EmpId = Convert.ToInt32(drEmp["EmployeeId"]);
                 strResult.Append("<td align='center' style='display:none;'><input type='checkbox' id='chk_" + i + "'  title='" + EmpId + "' checked='checked' onclick='_onCheckSelect(this)'/></td>");
                 strResult.Append("<td>" + i.ToString() + ".&nbsp;" + drEmp["EmployeeCode"].ToString() + "</td>");
-                strResult.Append("<td>" + drEmp["EmployeeName"].ToString() + "</td>");
+                strResult.Append("<td>" + HttpUtility.HtmlEncode(drEmp["EmployeeName"].ToString()) + "</td>");
 
                 foreach (DataRow drSalHead in dtSalHeads.Rows)
                 {
@@ -156,7 +156,7 @@ public partial class Employee_employeesalary : System.Web.UI.Page
     public string SaveEmpSalHeads(string strEmpIds,string strSalHeadIds,string strAmounts,string strPercents)
     {
         DataTable dt = new DataTable();
-        dt.Columns.Add("EmployeeId", Type.GetType("System.Int16"));
+        dt.Columns.Add("EmployeeId", Type.GetType("System.Int32"));
         dt.Columns.Add("SalaryHeadId", Type.GetType("System.Byte"));
         dt.Columns.Add("Amount", Type.GetType("System.Double"));
         dt.Columns.Add("Percent", Type.GetType("System.Decimal"));

@@ -65,8 +65,8 @@ public partial class Employee_rptempchecklist : System.Web.UI.Page
                         DataRow[] drCert = dtCert.Select("EmployeeId=" + dr["EmployeeId"].ToString());
                         sb.Append("<td class='cellBorder' align='center'>" + sno + "</td>");
                         sb.Append("<td class='cellBorder'>" + dr["EmployeeCode"].ToString() + "</td>");
-                        sb.Append("<td class='cellBorder'>" + dr["EmployeeName"].ToString() + "</td>");
-                        sb.Append("<td class='cellBorder'>" + dr["Designation"].ToString() + "</td>");
+                        sb.Append("<td class='cellBorder'>" + HttpUtility.HtmlEncode(dr["EmployeeName"].ToString()) + "</td>");
+                        sb.Append("<td class='cellBorder'>" + HttpUtility.HtmlEncode(dr["Designation"].ToString()) + "</td>");
                         sb.Append("<td valign='top' class='cellBorder'>");
                         if (drCert.Length > 0)
                         {

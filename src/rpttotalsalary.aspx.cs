@@ -45,7 +45,7 @@ public partial class Employee_rpttotalsalary : System.Web.UI.Page
                 strResult.Append("<tr>");
                 strResult.Append("<td style='width:15%' align='left'>Name of Employee</td>");
                 strResult.Append("<td style='width:1%'>:</td>");
-                strResult.Append("<td style='width:45%' align='left'>" + dr["empname"].ToString() + "</td>");
+                strResult.Append("<td style='width:45%' align='left'>" + HttpUtility.HtmlEncode(dr["empname"].ToString()) + "</td>");
                 strResult.Append("<td style='width:15%' align='left'>Date of Joining</td>");
                 strResult.Append("<td style='width:1%'>:</td>");
                 strResult.Append("<td align='left'>" + dr["doj"].ToString() + "</td>");
@@ -124,7 +124,7 @@ public partial class Employee_rpttotalsalary : System.Web.UI.Page
                         iMonth = iMonth + 1;
                         strResult.Append("</td>");
                     }
-                    strResult.Append("<td align='right' class='cellBorder'>" + dAmount.ToString("#,00") + "</td>");
+                    strResult.Append("<td align='right' class='cellBorder'>" + dAmount.ToString("#.00") + "</td>");
                     iMonth = 0;
                     foreach (DataRow drD in drDeductions)
                     {

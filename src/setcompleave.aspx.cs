@@ -47,7 +47,7 @@ public partial class Employee_setcompleave : System.Web.UI.Page
                 {
                     sbLeaves.Append("<option value='" + dr["EmployeeId"].ToString() + "'>");
                     string desig = dr["EmployeeName"].ToString() + dr["EmployeeCode"].ToString().PadLeft(15, Convert.ToChar(Server.HtmlDecode("&nbsp;")));
-                    sbLeaves.Append(desig);
+                    sbLeaves.Append(HttpUtility.HtmlEncode(desig));
                     sbLeaves.Append("</option>");
                 }
             }

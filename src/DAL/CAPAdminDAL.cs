@@ -149,22 +149,22 @@ namespace NsCAPDAL
                 "WHERE s.EmployeeCode = @p0 AND a.AssignedBy = @p1 ORDER BY a.AID", code, assignedBy);
         }
 
-        /// <summary>Takes the assignments " 5, 6" from the employee (an assignment left with no staff goes): the employee's code.</summary>
-        public string deleteAssignments(string aids, string code)
+        /// <summary>Takes the assignments " 5, 6" that the user assigned from the employee (an assignment left with no staff goes): the employee's code.</summary>
+        public string deleteAssignments(string aids, string code, int assignedBy)
         {
             string error = CAPDb.Change(con =>
             {
-                CAPDb.Exec(con, "DELETE FROM AssignmentStaff WHERE instr(@p0, ',' || AID || ',') > 0 AND EmployeeCode = @p1", IdList(aids), code);
+                CAPDb.Exec(con, "DELETE FROM AssignmentStaff WHERE instr(@p0, ',' || AID || ',') > 0 AND EmployeeCode = @p1 AND AID IN (SELECT AID FROM Assignments WHERE AssignedBy = @p2)", IdList(aids), code, assignedBy);
                 CAPDb.Exec(con, "DELETE FROM Assignments WHERE AID NOT IN (SELECT AID FROM AssignmentStaff)");
             });
             return error == "" ? code : error;
         }
 
-        /// <summary>Opens the closed and closes the open assignments " 5, 6," of the employee: the employee's code.</summary>
-        public string changeStatus(string aids, string code)
+        /// <summary>Opens the closed and closes the open assignments " 5, 6," that the user assigned to the employee: the employee's code.</summary>
+        public string changeStatus(string aids, string code, int assignedBy)
         {
             string error = CAPDb.Change(con => CAPDb.Exec(con, "UPDATE AssignmentStaff SET AStatus = CASE AStatus WHEN 'o' THEN 'c' ELSE 'o' END " +
-                "WHERE instr(@p0, ',' || AID || ',') > 0 AND EmployeeCode = @p1", IdList(aids), code));
+                "WHERE instr(@p0, ',' || AID || ',') > 0 AND EmployeeCode = @p1 AND AID IN (SELECT AID FROM Assignments WHERE AssignedBy = @p2)", IdList(aids), code, assignedBy));
             return error == "" ? code : error;
         }
 

@@ -37,8 +37,8 @@ Ajax.Utility = Ajax.Utility || { Async: true, Invoke: function (url, n, args) {
   var xhr = new XMLHttpRequest(), async = Ajax.Utility.Async && typeof cb == 'function';
   function done() {
     try { res = JSON.parse(xhr.responseText); } catch (e) { res = { value: null, error: { Message: xhr.status + ' ' + xhr.statusText } }; }
-    if (typeof cb == 'function') cb(res);
-    if (res.error && typeof onerror == 'function') onerror(res);
+    try { if (typeof cb == 'function') cb(res); }
+    finally { if (res.error && typeof onerror == 'function') onerror(res); }
   }
   xhr.open('POST', url, async);
   xhr.setRequestHeader('Content-Type', 'application/json; charset=utf-8');

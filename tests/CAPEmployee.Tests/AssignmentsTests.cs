@@ -13,6 +13,14 @@ public class AssignmentsTests
 
     static string Folder(string name) => Path.Combine(SiteFixture.Root, "src", name);
 
+    // The files waiting for an employee's next assignment: their own folder, emptied first.
+    static string Waiting(int empId)
+    {
+        string folder = Folder("tmpAttachments/" + empId);
+        if (Directory.Exists(folder)) Directory.Delete(folder, true);
+        return Directory.CreateDirectory(folder).FullName;
+    }
+
     string Details(string code) => b.CallText("Employee_Assignments", "showDetails", code);
 
     static string Download(HttpResponseMessage r) => string.Join("", r.Content.Headers.GetValues("Content-Disposition")) + "|" + r.Content.ReadAsStringAsync().Result;
@@ -29,11 +37,13 @@ public class AssignmentsTests
         Assert.Contains("title = 'E003'", staff);
         Assert.Contains("title = 'E004'", staff);
         string name = "syllabus" + System.Guid.NewGuid().ToString("N") + ".txt";   // the folders outlive a test's database
-        foreach (string old in Directory.GetFiles(Folder("tmpAttachments"))) File.Delete(old);
-        File.WriteAllText(Folder("tmpAttachments/" + name), "unit one");
-        File.WriteAllText(Folder("tmpAttachments/marks" + name), "all passed");
+        string mine = Waiting(2), others = Waiting(1);
+        File.WriteAllText(Path.Combine(mine, name), "unit one");
+        File.WriteAllText(Path.Combine(mine, "marks" + name), "all passed");
+        File.WriteAllText(Path.Combine(others, name), "another employee's");
         Assert.Equal("Assigned to 2 staff", b.CallText("Employee_Assignments", "saveAssignments", "Review the syllabus", new[] { "E003", "E004" }));
-        Assert.Empty(Directory.GetFiles(Folder("tmpAttachments")));
+        Assert.Empty(Directory.GetFiles(mine));
+        Assert.Single(Directory.GetFiles(others));
         string details = Details("E003");
         Assert.Contains("Review the syllabus", details);
         string aid = Regex.Match(details, "name = ' (\\d+)'").Groups[1].Value;
@@ -42,6 +52,10 @@ public class AssignmentsTests
         Assert.Contains("Closed", Details("E003"));
         Assert.Contains("Open", Details("E004"));
         Assert.Equal("E003", b.CallText("Employee_Assignments", "changeStatus", " " + aid + ",", "E003"));
+        Assert.Contains("Open", Details("E003"));
+        Browser other = new Browser(site, "E001");
+        other.CallText("Employee_Assignments", "changeStatus", " " + aid + ",", "E003");
+        other.CallText("Employee_Assignments", "deleteAssignments", " " + aid + ",", "E003");
         Assert.Contains("Open", Details("E003"));
 
         string list = b.Get("downloadFile.aspx?aid=" + aid);
@@ -72,15 +86,15 @@ public class AssignmentsTests
     public void AssignmentButtonsRunTheirStepsAndAnAssignWithNoStaffTickedIsRefused()
     {
         string name = "notes" + System.Guid.NewGuid().ToString("N") + ".txt";
-        foreach (string old in Directory.GetFiles(Folder("tmpAttachments"))) File.Delete(old);
-        File.WriteAllText(Folder("tmpAttachments/" + name), "chapter two");
+        string waiting = Path.Combine(Waiting(2), name);
+        File.WriteAllText(waiting, "chapter two");
         using Chrome c = new Chrome(site, "E002", "Assignments.aspx");
         c.Page.ClickAsync("#tblDesignations input[title^='4']").Wait();
         c.Run("$('#btnSave3').click()", "$('#tblStaff').length == 1");
         c.Page.TypeAsync("textarea", "Prepare the notes").Wait();
         c.Page.ClickAsync("input[value=Assign]").Wait();
         Assert.Equal("Please select atleast one employee from the list..!", c.Eval<string>("$('#spanError').text()"));
-        Assert.True(File.Exists(Folder("tmpAttachments/" + name)));
+        Assert.True(File.Exists(waiting));
         c.Page.ClickAsync("#btnCancel4").Wait();
         Assert.False(c.Eval<bool>("$('textarea').is(':visible')"));
         c.Page.ClickAsync("#btnSave4").Wait();
@@ -91,7 +105,20 @@ public class AssignmentsTests
         c.Page.TypeAsync("textarea", "Prepare the notes").Wait();
         c.Run("$('td > #btnSave1').click()", "$('#result5').text() == 'Assigned to 1 staff'");
         Assert.Equal("", c.Eval<string>("$('textarea').val()"));
-        Assert.False(File.Exists(Folder("tmpAttachments/" + name)));
+        Assert.False(File.Exists(waiting));
         Assert.Contains("Prepare the notes", Details("E005"));
+    }
+
+    [Fact]
+    public void NamesAndAssignmentsWithMarkupShowAsText()
+    {
+        site.AddNamesWithMarkup();
+        string staff = b.CallText("Employee_Assignments", "showstaff", new[] { "10" });
+        Assert.Contains("title = 'E&lt;2&gt;'", staff);
+        Assert.Contains(">Rao &amp; &lt;Sons&gt;</span>", staff);
+        Assert.Equal("Assigned to 1 staff", b.CallText("Employee_Assignments", "saveAssignments", "Mark <b> & <i>", new[] { "E<2>" }));
+        string details = Details("E<2>");
+        Assert.Contains(">Mark &lt;b&gt; &amp; &lt;i&gt;</td>", details);
+        Assert.Contains("title = 'E&lt;2&gt;'/></td></tr>", details);
     }
 }

@@ -18,6 +18,8 @@ public class CheckListTests
     {
         Assert.Contains("_onBodyLoad()", b.Get("EmployeCheckList.aspx"));
         Assert.Contains("<option value='5'>E005", b.CallText("Employee_EmployeCheckList", "FillEmployees", 1));
+        site.AddNamesWithMarkup();
+        Assert.Matches("<option value='40002'>E&lt;2&gt;[^<]*Rao &amp; &lt;Sons&gt;</option>", b.CallText("Employee_EmployeCheckList", "FillEmployees", 2));
         Assert.Contains("OnClickHeaderCheckBox('tblCertificates',1,this,null)", b.CallText("Employee_EmployeCheckList", "FillCertificates", true));
         Assert.Equal("", Save(5, new[] { 1, 5 }, new[] { "02/11/2026", "03/11/2026" }, new[] { "O", "Z" }));
         Assert.Equal("", Save(5, new[] { 5 }, new[] { "09/11/2026" }, new[] { "O" }));

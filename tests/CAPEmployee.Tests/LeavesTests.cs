@@ -155,6 +155,18 @@ public class LeavesTests
     }
 
     [Fact]
+    public void NamesWithMarkupShowAsTextInTheLeaveLists()
+    {
+        site.AddNamesWithMarkup();
+        const string name = "Rao &amp; &lt;Sons&gt;";
+        Assert.Contains(name + " ( E&lt;2&gt; )</option>", b.CallText("Employee_StaffLeavesNew", "LoadEmployees", 2, "A"));
+        Assert.Contains(name + " ( E&lt;2&gt; ) </td>", b.CallText("Employee_LeaveRulesNew", "getEmployees", 2, "T"));
+        Assert.Contains(">" + name, b.CallText("Employee_setcompleave", "FillStaff", 2));
+        Assert.Contains(name + " ( E&lt;2&gt; )</option>", b.CallText("StaffLeaves", "LoadEmployees", 10, 2));
+        Assert.Contains("<option value='10'>Lab &lt;Asst&gt;</option>", b.CallText("StaffLeaves", "LoadDesignations", "T"));
+    }
+
+    [Fact]
     public void CompensationDayRecordedOnItsPageIsTakenAsCompensationLeave()
     {
         Assert.Contains("Ajax.Employee_setcompleave", b.Get("setcompleave.aspx"));

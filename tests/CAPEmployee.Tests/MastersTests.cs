@@ -52,6 +52,18 @@ public class MastersTests
     }
 
     [Fact]
+    public void LeaveTypeWithAnApostropheOpensForEditing()
+    {
+        Assert.Equal("", b.CallText("Employee_LeavesMaster", "SaveLeaveTypes", 0, "doctor's leave", "D'L", "2", "P", "N", "N", "N"));
+        using (Chrome c = new Chrome(fixture, "E001", "LeavesMaster.aspx"))
+        {
+            c.Run("$('#tblLeaveTypes tr:contains(Doctor) .spanLink:contains(Edit)').click()", "$('#txtLName').val() != ''");
+            Assert.Equal("Doctor's Leave|D'L|2", c.Eval<string>("$('#txtLName').val() + '|' + $('#txtLSName').val() + '|' + $('#txtHODLimit').val()"));
+        }
+        Assert.Equal("", b.CallText("Employee_LeavesMaster", "DeleteLeaveType", int.Parse(Regex.Match(LeaveTypes(), @"OnLeaveTypeEditClick\((\d+),'Doctor").Groups[1].Value)));
+    }
+
+    [Fact]
     public void CompensationLeaveIsListedButNotEditable()
     {
         string list = LeaveTypes();

@@ -54,6 +54,11 @@ public sealed class SiteFixture : IDisposable
         Assert.Equal(0, p.ExitCode);
     }
 
+    /// <summary>A designation and an employee (E&lt;2&gt;, id 40002, Computer Science) whose names hold markup characters.</summary>
+    public void AddNamesWithMarkup() =>
+        Sql("INSERT OR IGNORE INTO Designations VALUES (10, 'Lab <Asst>', 'T', 5, 'N'); " +
+            "INSERT OR IGNORE INTO Employees (EmployeeId, EmployeeCode, EmployeeName, DepartmentId, DesignationId) VALUES (40002, 'E<2>', 'Rao & <Sons>', 2, 10)");
+
     public void Dispose()
     {
         process.Kill(true);
