@@ -118,10 +118,8 @@ public partial class Employee_Assignments : System.Web.UI.Page
     {
         objAdmin = new CAPAdminDAL();
         StringBuilder objstr = new StringBuilder();
-        int n;
-        n = desig.Length;
         string desigStr = "";
-        for (int i = 0; i < n; i++)
+        for (int i = 0; i < desig.Length; i++)
         { desigStr = desigStr + desig[i] + ","; }
         DataTable dt = objAdmin.showStaff(desigStr);
         if (dt != null && dt.Rows.Count>0)
@@ -161,9 +159,7 @@ public partial class Employee_Assignments : System.Web.UI.Page
         string msg = "";
         string employeesList = "";
         int noOfAssignments=0;
-        int n;
-        n=employees.Length;
-        for (int i = 0; i < n; i++)
+        for (int i = 0; i < employees.Length; i++)
         { employeesList = employeesList + employees[i] + ",";}
         DataTable dt = objAdmin.getmaxassignmentnumber();
         if (dt != null)
@@ -202,10 +198,8 @@ public partial class Employee_Assignments : System.Web.UI.Page
     public string deleteAssignments(string[] assignments, string ecode)
     {
         objAdmin = new CAPAdminDAL();
-        int n;
-        n = assignments.Length;
         string assignList = "";
-        for (int i = 0; i < n; i++)
+        for (int i = 0; i < assignments.Length; i++)
         { assignList = assignList + assignments[i]; }
         if (assignList.Length > 0)
             assignList = assignList.Remove(assignList.Length - 1);
@@ -217,10 +211,8 @@ public partial class Employee_Assignments : System.Web.UI.Page
     public string changeStatus(string[] assignments, string ecode)
     {
         objAdmin = new CAPAdminDAL();
-         int n;
-        n = assignments.Length;
         string assignList = "";
-        for (int i = 0; i < n; i++)
+        for (int i = 0; i < assignments.Length; i++)
         { assignList = assignList + assignments[i] +","; }
         if (assignList.Length > 0)
             assignList = assignList.Remove(assignList.Length - 1);

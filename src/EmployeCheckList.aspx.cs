@@ -104,8 +104,7 @@ public partial class Employee_EmployeCheckList : System.Web.UI.Page
     public string SaveEmployeeCheckList(int EmployeeId, int[] CIds, string[] Dates, string[] Types,string empName,string[] arrCheckList, string[] arrfilename, string[] arrmode)
     {
         General objgenaral = new General();
-        string strres=objgenaral.EmployeeCheckListSave(EmployeeId, CIds, Dates, Types, empName, arrCheckList, arrfilename,arrmode);
-        return strres;
+        return objgenaral.EmployeeCheckListSave(EmployeeId, CIds, Dates, Types, empName, arrCheckList, arrfilename,arrmode);
     }
 
     [AjaxMethod]

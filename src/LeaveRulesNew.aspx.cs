@@ -32,10 +32,9 @@ public partial class Employee_LeaveRulesNew : System.Web.UI.Page
     public string getEmployees(int deptId, string TOrN)
     {
         StringBuilder sb = new StringBuilder();
-        DataTable dt = new DataTable();
         NsCAPDAL.CAPEmpDAL empDal = new NsCAPDAL.CAPEmpDAL();
 
-        dt = empDal.GetEmployeesLeaveRules(deptId, char.Parse(TOrN));
+        DataTable dt = empDal.GetEmployeesLeaveRules(deptId, char.Parse(TOrN));
 
         if (dt != null && dt.Rows.Count > 0)
         {

@@ -106,8 +106,7 @@ public class StaffLeaves : System.Web.UI.Page
     public string LoadEmployees(int DesignationId, int deptId)
     {
         objEmp = new CAPEmpDAL();
-        System.Data.DataTable dtl = new System.Data.DataTable();
-        dtl = objEmp.GetEmployeesList(deptId, DesignationId).Tables[0];
+        DataTable dtl = objEmp.GetEmployeesList(deptId, DesignationId).Tables[0];
         StringBuilder sb = new StringBuilder();
         sb.Append("<select id='ddlEmployees' size='5' style='width:95%' onclick='OnEmployeeClick()'>");
         foreach (DataRow dr in dtl.Rows)
@@ -226,15 +225,12 @@ public class StaffLeaves : System.Web.UI.Page
             leaveFrom = General.DateConversion(leaveFrom);
         }
 
-        string result;
         DateTime frndt = DateTime.Parse(leaveFrom);
         if (frndt.Year != DateTime.Parse(leaveTo).Year)
         {
             return "Can't apply leave for different years";
         }
 
-        result = objEmp.InsertUpdateStaffLeave(Slno, empId, leaveId, leaveFrom, leaveTo, HalfDayOn, 'A', null, "Applied from staff module", "", true);
-
-        return result;
+        return objEmp.InsertUpdateStaffLeave(Slno, empId, leaveId, leaveFrom, leaveTo, HalfDayOn, 'A', null, "Applied from staff module", "", true);
     }
 }

@@ -32,8 +32,7 @@ public class Employee_StaffLeavesNew : System.Web.UI.Page
     public string LoadEmployees(int DeptId, string TOrN)
     {
         CAPEmpDAL objEmp = new CAPEmpDAL();
-        DataTable dtl = new DataTable();
-        dtl = objEmp.GetEmployeeList(DeptId, Char.Parse(TOrN));
+        DataTable dtl = objEmp.GetEmployeeList(DeptId, Char.Parse(TOrN));
         StringBuilder sb = new StringBuilder();
 
         if (dtl.Rows.Count > 0)
@@ -60,12 +59,11 @@ public class Employee_StaffLeavesNew : System.Web.UI.Page
     public string GetExistingLeaves(int EmployeeId)
     {
         CAPEmpDAL objEmp = new CAPEmpDAL();
-        DataTable dtEmpLeaves = new DataTable();
         StringBuilder sb = new StringBuilder();
         int totalLeaves = 0;
         int usedLeaves = 0;
         int spanTD = 1;
-        dtEmpLeaves = objEmp.GetEmployeeLeaves(EmployeeId, ref totalLeaves, ref usedLeaves);
+        DataTable dtEmpLeaves = objEmp.GetEmployeeLeaves(EmployeeId, ref totalLeaves, ref usedLeaves);
 
         sb.Append("<table width='100%' border='0' id='TblEmpLeaves' cellspacing='1' cellpadding='2' class='gvStyleNew'>");
         sb.Append("<tr align='left' class='gvHeaderStyle'><td style='display:none'>Id</td><td>From Date</td><td>To Date</td><td>No.Of Days</td><td></td><td></td></tr>");
@@ -117,8 +115,7 @@ public class Employee_StaffLeavesNew : System.Web.UI.Page
         {
             leaveFrom = General.DateConversion(leaveFrom);
         }
-        string result = objEmp.InsertUpdateStaffLeave(leaveId, empId, leaveFrom, leaveTo);
-        return result;
+        return objEmp.InsertUpdateStaffLeave(leaveId, empId, leaveFrom, leaveTo);
     }
 
     [Ajax.AjaxMethod]

@@ -28,7 +28,7 @@ public partial class Employee_employeeprofile : System.Web.UI.Page, System.Web.S
             {
                 if (Request.QueryString["ecode"] != null)
                 {
-                    ctrlMasterBody.Attributes.Add("onload", "onBodyLoad('" + HttpUtility.JavaScriptStringEncode(Request.QueryString["ecode"].ToString()) + "'," + Session["LevelId"].ToString() + ",true)");
+                    ctrlMasterBody.Attributes.Add("onload", "onBodyLoad('" + HttpUtility.JavaScriptStringEncode(Request.QueryString["ecode"]) + "'," + Session["LevelId"].ToString() + ",true)");
                 }
                 else
                 {

@@ -47,11 +47,9 @@ public partial class Employee_employeesalary : System.Web.UI.Page
     {
 
         StringBuilder strResult = new StringBuilder();
-        StringBuilder strTemp = new StringBuilder();
         
         objEmp = new CAPEmpDAL();
-        DataSet dsTemp = null;
-        dsTemp = objEmp.GetEmployeeSalaryHeadsByDept(DeptId,TorN);
+        DataSet dsTemp = objEmp.GetEmployeeSalaryHeadsByDept(DeptId,TorN);
         
         if (dsTemp != null && dsTemp.Tables.Count == 3)
         {
@@ -94,7 +92,6 @@ public partial class Employee_employeesalary : System.Web.UI.Page
 
             
             strResult.Append("</tr>");
-            strResult.Append(strTemp.ToString());
 
             int i = 1;
             foreach (DataRow drEmp in dtEmp.Rows)
