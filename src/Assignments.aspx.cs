@@ -79,10 +79,10 @@ public partial class Employee_Assignments : System.Web.UI.Page
         {
             return "<span class = 'style24'>Your session has ended. Please sign in again.</span>";
         }
-        int specialRole = Convert.ToInt32(Session["UserId"].ToString());
+        int userId = Convert.ToInt32(Session["UserId"].ToString());
 
         StringBuilder objstr = new StringBuilder();
-        DataTable dt = objAdmin.showAssignments(ecode, specialRole);
+        DataTable dt = objAdmin.showAssignments(ecode, userId);
         if (dt != null && dt.Rows.Count > 0)
         {
             objstr.Append("<table id = 'tblDetails' cellspacing='0' cellpadding='2' class='popupTable'>");
@@ -186,9 +186,9 @@ public partial class Employee_Assignments : System.Web.UI.Page
                 System.IO.File.Move(s, path1 + newFileName);
                 k++;
             }
-            int specialRole=Convert.ToInt32(Session["UserId"].ToString());
+            int userId=Convert.ToInt32(Session["UserId"].ToString());
                 
-            msg = objAdmin.saveAssignments(employeesList, txtassignment ,specialRole, docs);
+            msg = objAdmin.saveAssignments(employeesList, txtassignment ,userId, docs);
                 
    
         }

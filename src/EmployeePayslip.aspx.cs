@@ -238,16 +238,16 @@ public partial class Employee_EmployeePayslip : System.Web.UI.Page
 
         DataSet ds = null;
 
-        CAPEmpDAL objAdmin = new CAPEmpDAL();
+        CAPEmpDAL objEmp = new CAPEmpDAL();
 
         if (EmpId > 0)
         {
-            ds = objAdmin.GetStaffAttendanceMaster(EmpId, DeptId, F.ToString("dd-MMM-yyyy"), T.ToString("dd-MMM-yyyy"), EmpType);
+            ds = objEmp.GetStaffAttendanceMaster(EmpId, DeptId, F.ToString("dd-MMM-yyyy"), T.ToString("dd-MMM-yyyy"), EmpType);
             AddMusterRecordsToListview(ds, F, T, EmpId);
         }
         else
         {
-            ds = objAdmin.GetStaffAttendanceMaster(0, DeptId, F.ToString("dd-MMM-yyyy"), T.ToString("dd-MMM-yyyy"), EmpType);
+            ds = objEmp.GetStaffAttendanceMaster(0, DeptId, F.ToString("dd-MMM-yyyy"), T.ToString("dd-MMM-yyyy"), EmpType);
             AddMusterRecordsToListview(ds, F, T, 0);
         }
     }

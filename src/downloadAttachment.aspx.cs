@@ -39,8 +39,8 @@ public partial class Employee_downloadAttachment : System.Web.UI.Page, System.We
             Response.Clear();
             Response.ContentType = "application/octet-stream";
             int pos = Convert.ToString(e.CommandArgument).IndexOf("_");
-            string file1 = e.CommandArgument.ToString().Substring(0, pos);
-            Response.AppendHeader("content-disposition", "filename=" + file1);
+            string fileName = e.CommandArgument.ToString().Substring(0, pos);
+            Response.AppendHeader("content-disposition", "filename=" + fileName);
             Response.TransmitFile(Server.MapPath("~/Employee/Responses/") + e.CommandArgument);
             Response.End();
         }

@@ -51,11 +51,10 @@ public partial class Employee_downloadFile : System.Web.UI.Page
             Response.Clear();
             Response.ContentType = "application/octet-stream";
 
-            int j; 
-             j = Convert.ToString(e.CommandArgument).ToString().IndexOf("_");
-            string a = e.CommandArgument.ToString().Substring(0, j);
+            int pos = Convert.ToString(e.CommandArgument).IndexOf("_");
+            string fileName = e.CommandArgument.ToString().Substring(0, pos);
            
-            Response.AppendHeader("content-disposition", "filename=" + a);
+            Response.AppendHeader("content-disposition", "filename=" + fileName);
             Response.TransmitFile(fullPath);
             Response.End();
         }

@@ -46,8 +46,8 @@ public partial class Employee_setcompleave : System.Web.UI.Page
                 foreach (DataRow dr in dtStaff.Rows)
                 {
                     sbLeaves.Append("<option value='" + dr["EmployeeId"].ToString() + "'>");
-                    string desig = dr["EmployeeName"].ToString() + dr["EmployeeCode"].ToString().PadLeft(15, Convert.ToChar(Server.HtmlDecode("&nbsp;")));
-                    sbLeaves.Append(HttpUtility.HtmlEncode(desig));
+                    string nameAndCode = dr["EmployeeName"].ToString() + dr["EmployeeCode"].ToString().PadLeft(15, Convert.ToChar(Server.HtmlDecode("&nbsp;")));
+                    sbLeaves.Append(HttpUtility.HtmlEncode(nameAndCode));
                     sbLeaves.Append("</option>");
                 }
             }
