@@ -47,7 +47,7 @@ public partial class Employee_LeavesMaster : System.Web.UI.Page
                     objstr.Append("<td align='left'>" + HttpUtility.HtmlEncode(dr["LName"].ToString()) + "</td>");
                     objstr.Append("<td align='left'>" + HttpUtility.HtmlEncode(dr["LSName"].ToString()) + "</td>");
                     objstr.Append("<td align='left'>" + dr["LType"].ToString() + "</td>");
-                    if (id != 1000)
+                    if (id != CAPEmpDAL.CompensationLeaveId)
                     {
                         objstr.Append("<td><span " + (!allowEdit ? "style='display:none'" : "") + " class='spanLink' onclick=\"OnLeaveTypeEditClick(" + dr["LId"].ToString() + ",'" + HttpUtility.HtmlEncode(HttpUtility.JavaScriptStringEncode(dr["LName"].ToString())) + "','" + HttpUtility.HtmlEncode(HttpUtility.JavaScriptStringEncode(dr["LSName"].ToString())) + "','" + dr["LType"].ToString() + "','" + dr["IncludePH"].ToString() + "', '" + dr["HODLimit"].ToString() + "', '" + dr["CheckEligibility"].ToString() + "', '" + dr["UploadDocs"].ToString() + "' )\">Edit</span></td>"
                             + "<td><span " + (!allowDelete ? "style='display:none'" : "") + " class='spanLink' onclick='OnLeaveTypeDeleteClick(" + dr["LId"].ToString() + ")'>Delete</span></td></tr>");

@@ -154,7 +154,7 @@ public class StaffLeaves : System.Web.UI.Page
                 sb.Append("<td>" + drLeave["FromDate"].ToString() + "</td><td>" + drLeave["ToDate"].ToString() + "</td>");
                 sb.Append("<td>" + drLeave["NoOfDays"].ToString() + "</td><td>" + drLeave["isHalfDay"].ToString() + "</td>");
                 sb.Append("<td>");
-                if (LeaveId != 1000)
+                if (LeaveId != CAPEmpDAL.CompensationLeaveId)
                 {
                     if (allowedit)
                     {
@@ -185,7 +185,7 @@ public class StaffLeaves : System.Web.UI.Page
                 {
                     message = "<a href='LeaveRulesNew.aspx'>Click here</a> to set Leave Rules";
                 }
-                else if ((LeaveId != 1000 && AvailableLeaves <= 0) || (LeaveId == 1000 && totalLeaves <= 0))
+                else if ((LeaveId != CAPEmpDAL.CompensationLeaveId && AvailableLeaves <= 0) || (LeaveId == CAPEmpDAL.CompensationLeaveId && totalLeaves <= 0))
                 {
                     message += "You don't have leaves";
                 }
@@ -194,7 +194,7 @@ public class StaffLeaves : System.Web.UI.Page
             {
                 sb.Append("<tr><td colspan='2'><span id='spnMessage' class='style24'>" + message + "</span></td></tr>");
             }
-            if (LeaveId != 1000)
+            if (LeaveId != CAPEmpDAL.CompensationLeaveId)
             {
                 sb.Append("<tr " + (totalLeaves == -2000 ? "style='display:none'" : "") + "><td><b>Total Leaves &nbsp;:&nbsp;" + totalLeaves + " </b></td>" + "<td><b>Used Leaves&nbsp;:&nbsp;<label id='lblUseLeaves'>" + usedLeaves + "</label></b></td><td><b>Available Leaves&nbsp;:&nbsp;" + "<label id='lblActLeaves'>" + (totalLeaves < 0 ? totalLeaves : AvailableLeaves) + "</label></b></td></tr>");
             }

@@ -117,7 +117,7 @@ namespace NsCAPDAL
                 "WHERE (@p0 = 0 OR e.DepartmentId = @p0) AND s.FromDate <= @p2 AND s.ToDate >= @p1 ORDER BY EmployeeCode, s.FromDate", deptId, CAPDb.Iso(first), CAPDb.Iso(last));
         }
 
-        const int CompensationLeaveId = 1000;
+        public const int CompensationLeaveId = 1000;
 
         /// <summary>Applies (slno 0) or changes a leave of a type from … to ("dd-MMM-yyyy"), halfDayOn "", "F" or "L".</summary>
         public string InsertUpdateStaffLeave(int slno, int empId, int leaveId, string from, string to, string halfDayOn, char status, string approvedBy, string remarks, string document, bool fromStaffModule)
