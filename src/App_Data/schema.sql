@@ -156,7 +156,7 @@ CREATE TABLE EmployeeCertificates (
 );
 
 CREATE TABLE Assignments (
-    AID INTEGER PRIMARY KEY,
+    AID INTEGER PRIMARY KEY AUTOINCREMENT,
     ADate TEXT NOT NULL,                    -- yyyy-MM-dd
     Assignment TEXT NOT NULL,
     AssignedBy INTEGER NOT NULL REFERENCES Employees(EmployeeId)

@@ -117,10 +117,14 @@ namespace NsCAPDAL
                 "JOIN Departments d ON d.DepartmentId = e.DepartmentId WHERE instr(@p0, ',' || e.DesignationId || ',') > 0 ORDER BY Hierarchy, EmployeeName", IdList(desigIds));
         }
 
+        /// <summary>The number the next assignment gets: past every number given out, deleted ones too,
+        /// since their files stay under it.</summary>
+        const string NextAssignmentNo = "SELECT MAX(IFNULL(MAX(AID), 0), IFNULL((SELECT seq FROM sqlite_sequence WHERE name = 'Assignments'), 0)) + 1";
+
         /// <summary>MaxNo: the number the next assignment gets.</summary>
         public DataTable getmaxassignmentnumber()
         {
-            return CAPDb.Table("SELECT IFNULL(MAX(AID), 0) + 1 AS MaxNo FROM Assignments");
+            return CAPDb.Table(NextAssignmentNo + " AS MaxNo FROM Assignments");
         }
 
         /// <summary>Assigns the work to the staff "E002,E003," with the attachments "a_5_1,b_5_2,": a message for the page.</summary>
@@ -131,7 +135,7 @@ namespace NsCAPDAL
                 return "Please select atleast one employee from the list..!";
             string error = CAPDb.Change(con =>
             {
-                object aid = CAPDb.Scalar(con, "SELECT IFNULL(MAX(AID), 0) + 1 FROM Assignments");
+                object aid = CAPDb.Scalar(con, NextAssignmentNo + " FROM Assignments");
                 CAPDb.Exec(con, "INSERT INTO Assignments (AID, ADate, Assignment, AssignedBy) VALUES (@p0, date('now'), @p1, @p2)", aid, assignment, assignedBy);
                 foreach (string code in staff)
                     CAPDb.Exec(con, "INSERT INTO AssignmentStaff (AID, EmployeeCode) VALUES (@p0, @p1)", aid, code);

@@ -67,6 +67,14 @@ public class AssignmentsTests
         Assert.Equal("E003", b.CallText("Employee_Assignments", "deleteAssignments", " " + aid + ",", "E003"));
         Assert.Contains("No Assignments for selected employee.", Details("E003"));
         Assert.Contains("Review the syllabus", Details("E004"));
+
+        // Deleted, its number is not given again: the same waiting files go under a new one.
+        b.CallText("Employee_Assignments", "deleteAssignments", " " + aid + ",", "E004");
+        File.WriteAllText(Path.Combine(mine, name), "unit two");
+        File.WriteAllText(Path.Combine(mine, "marks" + name), "all passed");
+        Assert.Equal("Assigned to 1 staff", b.CallText("Employee_Assignments", "saveAssignments", "Review it again", new[] { "E004" }));
+        Assert.Empty(Directory.GetFiles(mine));
+        Assert.DoesNotContain("name = ' " + aid + "'", Details("E004"));
     }
 
     [Fact]
